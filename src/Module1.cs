@@ -1,0 +1,1178 @@
+using std;
+using System;
+using System.Diagnostics;
+using System.Diagnostics.CodeAnalysis;
+using System.Runtime.CompilerServices;
+using System.Runtime.ConstrainedExecution;
+using System.Runtime.InteropServices;
+using System.Runtime.Versioning;
+using System.Security;
+using System.Threading;
+using b;
+
+internal partial class Module1
+{
+    [FixedAddressValueType]
+    internal static int dg;
+
+    [FixedAddressValueType]
+    internal static Progress.State dj;
+
+    [FixedAddressValueType]
+    internal static bool dl;
+
+    [FixedAddressValueType]
+    internal static Progress.State dp;
+
+    [FixedAddressValueType]
+    internal static int dr;
+
+    [FixedAddressValueType]
+    internal static Progress.State dv;
+
+    [FixedAddressValueType]
+    internal static Progress.State ea;
+
+    [FixedAddressValueType]
+    internal static uint __exit_list_size_app_domain;
+
+    [FixedAddressValueType]
+    internal static j em;
+
+    [FixedAddressValueType]
+    internal unsafe static delegate*<void>* __onexitbegin_app_domain;
+
+    [FixedAddressValueType]
+    internal unsafe static delegate*<void>* __onexitend_app_domain;
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void* _getFiberPtrId();
+
+    [DllImport("MSVCR80.DLL", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void _amsg_exit(int p0);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void __security_init_cookie();
+
+    [DllImport("Kernel32.DLL", EntryPoint = "Sleep", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void Sleep(uint p0);
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void wj(string p0, Exception p1);
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void wj(string p0);
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void wk();
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void wl(Exception p0, Exception p1);
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void wm(EventHandler p0);
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void _cexit();
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void terminate();
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void* _encode_pointer(void* p0);
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void* _decode_pointer(void* p0);
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void* _encoded_null();
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void wo(void* p0);
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void delete(void* p0);
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void free(void* p0);
+
+    [DllImport("s8criteria.tlb", EntryPoint = "wcstombs", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern uint wcstombs(sbyte* p0, char* p1, uint p2);
+
+    [DllImport("s8criteria.tlb", EntryPoint = "malloc", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void* malloc(uint p0);
+
+    [DllImport("sds.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int sds_sendmessage(char* p0);
+
+    [DllImport("s8criteria.tlb", EntryPoint = "new[]", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void* wp(uint p0);
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void __CxxUnregisterExceptionObject(void* p0, int p1);
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern int __CxxQueryExceptionSize();
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int __CxxDetectRethrow(void* p0);
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int __CxxRegisterExceptionObject(void* p0, void* p1);
+
+    [DllImport("s8criteria.tlb", EntryPoint = "__CxxExceptionFilter", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    [return: MarshalAs(UnmanagedType.U1)]
+    public unsafe static extern bool wq(OdRxObject* p0, OdRxObject* p1);
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern OdRx.Ordering wr(OdRxObject* p0, OdRxObject* p1);
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void ws(OdRxObject* p0, OdRxObject* p1);
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern OdRxObjectPtr* wt(OdRxObject* p0, OdRxObjectPtr* p1);
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int wu(OdRxObject* p0);
+
+    [DllImport("s8criteria.tlb", EntryPoint = "_purecall", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern int _purecall();
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern OdRxClass* wv(OdRxModule* p0);
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern OdRxObject* ww(OdRxObject* p0, OdRxClass* p1);
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern OdRxObject* wx(OdRxModule* p0, OdRxClass* p1);
+
+    [DllImport("Kernel32.DLL", EntryPoint = "GetModuleFileNameW", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern uint GetModuleFileNameW(HINSTANCE__* p0, char* p1, uint p2);
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void* @new(uint p0);
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void wy(OdRxObject* p0);
+
+    [DllImport("s8criteria.tlb", EntryPoint = "din", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void wz(OdString* p0);
+
+    [DllImport("sds.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern char* sds_getappname();
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void xa(OdString* p0);
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern OdString* xb(OdString* p0, char* p1);
+
+    [DllImport("rx.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern bm* odedRegCmds(bm* p0);
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int xc(ios_base* p0, int p1);
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int xc(ios_base* p0);
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int xd(ios_base* p0);
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    [return: MarshalAs(UnmanagedType.U1)]
+    public static extern bool xe();
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    [return: MarshalAs(UnmanagedType.U1)]
+    public unsafe static extern bool xf(ios_base* p0);
+
+    [DllImport("sds.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int sds_entupd(int* p0);
+
+    [DllImport("sds.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int sds_entlast(int* p0);
+
+    [DllImport("sds.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int sds_entnext(int* p0, int* p1);
+
+    [DllImport("s8criteria.tlb", EntryPoint = "wcsicmp", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int wcsicmp(char* p0, char* p1);
+
+    [DllImport("sds.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int sds_relrb(sds_resbuf* p0);
+
+    [DllImport("sds.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern sds_resbuf* sds_entget(int* p0);
+
+    [DllImport("s8criteria.tlb", EntryPoint = "wcsstr", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern char* aak(char* p0, char* p1);
+
+    [DllImport("sds.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int sds_entmod(sds_resbuf* p0);
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
+
+    [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern locale* xg(bv* p0, locale* p1, locale* p2);
+
+    [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern bw* xh(bw* p0, short p1);
+
+    [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern bx* xi(bx* p0, int p1);
+
+    [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void xj(bx* p0, char* p1, int p2, int p3);
+
+    [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void xk(bx* p0);
+
+    [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    [return: MarshalAs(UnmanagedType.U2)]
+    public unsafe static extern char xl(bv* p0);
+
+    [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int xm(al* p0, char* p1, int p2);
+
+    [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern ushort xn(al* p0, [MarshalAs(UnmanagedType.U2)] char p1);
+
+    [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    [return: MarshalAs(UnmanagedType.U1)]
+    public unsafe static extern bool xo(ushort* p0, ushort* p1);
+
+    [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern uint xp(char* p0);
+
+    [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void xq(bv* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2);
+
+    [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void xr(al* p0);
+
+    [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void xt(bw* p0);
+
+    [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern bw* xu(bw* p0);
+
+    [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void xv(al* p0);
+
+    [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern bw* xw(bv* p0);
+
+    [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern al* xx(bv* p0);
+
+    [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int xy(ios_base* p0, int p1, int p2);
+
+    [DllImport("sds.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int sds_alert(char* p0);
+
+    [DllImport("sds.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int sds_ssfree(int* p0);
+
+    [DllImport("sds.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int sds_ssname(int* p0, int p1, int* p2);
+
+    [DllImport("sds.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int sds_sslength(int* p0, int* p1);
+
+    [DllImport("sds.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int sds_getvar(char* p0, sds_resbuf* p1);
+
+    [DllImport("sds.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int sds_ssget(char* p0, void* p1, void* p2, sds_resbuf* p3, int* p4);
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void xz(locale* p0);
+
+    [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern locale* ya(locale* p0, sbyte* p1, int p2);
+
+    [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void yb(bx* p0);
+
+    [DllImport("s8criteria.tlb", EntryPoint = "_wcsicmp", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int _wcsicmp(char* p0, char* p1);
+
+    [DllImport("sds.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int sds_entsel(char* p0, int* p1, double* p2);
+
+    [DllImport("sds.dll", EntryPoint = "sds_tblnext", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern sds_resbuf* sds_tblnext(char* p0, int p1);
+
+    [DllImport("msvcr80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int _vswprintf_c_l(char* p0, uint p1, char* p2, localeinfo_struct* p3, sbyte* p4);
+
+    [DllImport("sds.dll", EntryPoint = "sds_command", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int sds_cmd(sds_resbuf* p0);
+
+    [DllImport("sds.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int sds_getpoint(double* p0, char* p1, double* p2);
+
+    [DllImport("sds.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int sds_setvar(char* p0, sds_resbuf* p1);
+
+    [DllImport("sds.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern double sds_distance(double* p0, double* p1);
+
+    [DllImport("sds.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int sds_entdel(int* p0);
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern int rand();
+
+    [DllImport("s8criteria.tlb", EntryPoint = "wcscat_s", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int wcscat_s(char* p0, uint p1, char* p2);
+
+    [DllImport("s8criteria.tlb", EntryPoint = "wcscpy_s", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int wcscpy_s(char* p0, uint p1, char* p2);
+
+    [DllImport("s8criteria.tlb", EntryPoint = "_difftime64", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern double _difftime64(long p0, long p1);
+
+    [DllImport("s8criteria.tlb", EntryPoint = "_time64", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern long _time64(long* p0);
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern bw* xh(bw* p0, int p1);
+
+    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern bw* xh(bw* p0, double p1);
+
+    [DllImport("Shell32.DLL", EntryPoint = "ShellExecuteW", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern HINSTANCE__* ShellExecuteW(HWND__* p0, char* p1, char* p2, char* p3, char* p4, int p5);
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool sk()
+    {
+        // A reason of uint.MaxValue means DllMain has not recorded a reason yet. Reasons 0 and 1
+        // (process detach and attach) make this return false.
+        if (__native_dllmain_reason == uint.MaxValue)
+        {
+            return true;
+        }
+        if (__native_vcclrit_reason != uint.MaxValue)
+        {
+            return true;
+        }
+        return __native_dllmain_reason != 1 && __native_dllmain_reason != 0;
+    }
+
+    internal unsafe static int sl(void* cookie)
+    {
+        GC.KeepAlive(int.MaxValue);
+        return 0;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool so()
+    {
+        // True when one of the two startup paths is available and has not yet completed; the
+        // second path also requires that native startup is still uninitialized.
+        return (sm() && !ec) || (sn() && !ee && __native_startup_state == __enative_startup_state.uninitialized);
+    }
+
+    internal static void sq()
+    {
+        dr = 0;
+    }
+
+    internal static void sr()
+    {
+        dg = 0;
+    }
+
+    internal static void ss()
+    {
+        dl = false;
+    }
+
+    internal static void st()
+    {
+        dv = default(Progress.State);
+    }
+
+    internal static void su()
+    {
+        dp = default(Progress.State);
+    }
+
+    internal static void sv()
+    {
+        ea = default(Progress.State);
+    }
+
+    internal static void sw()
+    {
+        dj = default(Progress.State);
+    }
+
+    internal unsafe static void sy(LanguageSupport* languageSupport)
+    {
+        to((f*)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        sp();
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static void tc(LanguageSupport* languageSupport)
+    {
+        to((f*)languageSupport, "The C++ module failed to load during registration for the unload events.\n");
+        wm(th);
+    }
+
+    internal static void te()
+    {
+        _app_exit_callback();
+    }
+
+    internal unsafe static int tf(void* cookie)
+    {
+        _exit_callback();
+        ec = false;
+        if (ei)
+        {
+            _cexit();
+            __native_startup_state = __enative_startup_state.uninitialized;
+            ei = false;
+        }
+        ee = false;
+        return 0;
+    }
+
+    [PrePrepareMethod]
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    internal static void th(object source, EventArgs arguments)
+    {
+        // This runs only once per module: the exchange on dg lets only the first caller in, and
+        // only when dr is non-zero. Domain-wide exit work (tg) runs only when the decrement of ef
+        // reaches zero, meaning this was the last domain.
+        if (dr != 0 && Interlocked.Exchange(ref dg, 1) == 0)
+        {
+            bool lastDomain = Interlocked.Decrement(ref ef) == 0;
+            _app_exit_callback();
+            if (lastDomain)
+            {
+                tg();
+            }
+        }
+    }
+
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    [DebuggerStepThrough]
+    internal unsafe static void ti(LanguageSupport* languageSupport, Exception innerException)
+    {
+        try
+        {
+            bool lastDomain = Interlocked.Decrement(ref ef) == 0;
+            te();
+            if (lastDomain)
+            {
+                tg();
+            }
+        }
+        catch (Exception ex)
+        {
+            // The original failure is passed along together with any exception thrown during
+            // cleanup, so neither one is lost.
+            wl(innerException, ex);
+        }
+        catch
+        {
+            wl(innerException, null);
+        }
+    }
+
+    [DebuggerStepThrough]
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    internal unsafe static void tj(LanguageSupport* languageSupport)
+    {
+        // The flag records whether ef was incremented, so that the failure paths undo it through
+        // ti only when it was.
+        bool incremented = false;
+        RuntimeHelpers.PrepareConstrainedRegions();
+        try
+        {
+            to((f*)languageSupport, "The C++ module failed to load.\n");
+            RuntimeHelpers.PrepareConstrainedRegions();
+            // The increment sits in an empty try's finally inside a constrained region, so it runs
+            // and the flag is set together, without interruption by an asynchronous exception.
+            try
+            {
+            }
+            finally
+            {
+                Interlocked.Increment(ref ef);
+                incremented = true;
+            }
+            td(languageSupport);
+        }
+        catch (Exception ex)
+        {
+            if (incremented)
+            {
+                ti(languageSupport, ex);
+            }
+            // After any needed cleanup, the failure is reported with whatever message was stored
+            // most recently, which names the step that failed.
+            wj(tp((f*)languageSupport), ex);
+        }
+        catch
+        {
+            if (incremented)
+            {
+                ti(languageSupport, null);
+            }
+            wj(tp((f*)languageSupport), null);
+        }
+    }
+
+    internal unsafe static LanguageSupport* tk(LanguageSupport* languageSupport)
+    {
+        tm((f*)languageSupport);
+        return languageSupport;
+    }
+
+    internal unsafe static void tl(LanguageSupport* languageSupport)
+    {
+        tn((f*)languageSupport);
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static f* tm(f* slot)
+    {
+        // Reserves a GC handle with no target and stores its integer value in the native slot. to,
+        // tp and tn later rebuild the handle from that value, so the slot must not change in
+        // between.
+        GCHandle handle = GCHandle.Alloc(null);
+        *(int*)slot = GCHandle.ToIntPtr(handle).ToInt32();
+        return slot;
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static void tn(f* slot)
+    {
+        // The handle is freed and the slot zeroed, so the slot can no longer reach a freed handle.
+        nint value = new IntPtr(*(int*)slot);
+        GCHandle handle = (GCHandle)value;
+        handle.Free();
+        *(int*)slot = 0;
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static f* to(f* slot, string t)
+    {
+        nint value = new IntPtr(*(int*)slot);
+        GCHandle handle = (GCHandle)value;
+        // The message is stored before the step it describes runs, so if that step throws, tj can
+        // report it through tp.
+        handle.Target = t;
+        return slot;
+    }
+
+    internal unsafe static string tp(f* slot)
+    {
+        nint value = new IntPtr(*(int*)slot);
+        GCHandle handle = (GCHandle)value;
+        return (string)handle.Target;
+    }
+
+    internal unsafe static void tt()
+    {
+        _atexit_m_appdomain(&tu);
+    }
+
+    [DebuggerStepThrough]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool tx()
+    {
+        // tr is attempted only when ts is not already true, and the result is read again
+        // afterwards.
+        if (!ts())
+        {
+            tr();
+        }
+        return ts();
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static int _initatexit_m()
+    {
+        bool expected = true;
+        int result = 0;
+        if (tx() == expected)
+        {
+            // 128 bytes give 32 four-byte function-pointer slots, which matches the list size of
+            // 32 set below. Begin and end start equal, meaning the list is empty, and the pointer
+            // is stored encoded.
+            IntPtr memory = Marshal.AllocHGlobal(128);
+            ep = (delegate*<void>*)_encode_pointer(memory.ToPointer());
+            eq = ep;
+            eo = 32u;
+            result = 1;
+        }
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static int _initatexit_app_domain()
+    {
+        bool expected = true;
+        if (tx() == expected)
+        {
+            // Same layout as _initatexit_m: 128 bytes hold 32 pointer slots, and the list starts
+            // empty. Unlike _initatexit_m, this always returns 1, even when tx reports false.
+            IntPtr memory = Marshal.AllocHGlobal(128);
+            __onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(memory.ToPointer());
+            __onexitend_app_domain = __onexitbegin_app_domain;
+            __exit_list_size_app_domain = 32u;
+        }
+        return 1;
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static ValueType ua(j* slot)
+    {
+        // Zero means no handle was stored, and null is returned. Otherwise the stored value is
+        // wrapped back into a GCHandle.
+        uint handleValue = (uint)(*(int*)slot);
+        if (handleValue != 0)
+        {
+            nint value = new IntPtr(handleValue);
+            ValueType wrappedHandle = GCHandle.FromIntPtr(value);
+            return wrappedHandle;
+        }
+        return null;
+    }
+
+    [DebuggerStepThrough]
+    internal static ModuleHandle uc()
+    {
+        return typeof(ThisModule).Module.ModuleHandle;
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static delegate*<void*> ud(delegate*<void*> methodToken)
+    {
+        IntPtr functionPointer;
+        RuntimeMethodHandle runtimeMethodHandle;
+        ModuleHandle moduleHandle = uc();
+        runtimeMethodHandle = moduleHandle.ResolveMethodHandle((int)methodToken);
+        functionPointer = runtimeMethodHandle.GetFunctionPointer();
+        return (delegate*<void*>)functionPointer.ToPointer();
+    }
+
+    internal unsafe static void uf(MyDrxModule* module)
+    {
+        unloadObroTiaCAD();
+    }
+
+    internal unsafe static void ui(OdRxModule* module)
+    {
+        wy((OdRxObject*)module);
+    }
+
+    internal unsafe static OdRxModule* odrxCreateModuleObject(HINSTANCE__** hModule)
+    {
+        // The module object is created only on the first call; later calls return the same
+        // instance. The caller's handle slot is zeroed only on that first call.
+        if (ij == null)
+        {
+            ij = (OdRxModule*)un(*(int*)hModule);
+            *(int*)hModule = 0;
+        }
+        return ij;
+    }
+
+    /// <summary>
+    /// Reports the API version this module was built against as 2.6.1.0.
+    /// </summary>
+    internal unsafe static void odrxGetAPIVersion(int* nMajorVersion, int* nMinorVersion, int* nMajorBuildVersion, int* nMinorBuildVersion)
+    {
+        *nMajorVersion = 2;
+        *nMinorVersion = 6;
+        *nMajorBuildVersion = 1;
+        *nMinorBuildVersion = 0;
+    }
+
+    /// <summary>
+    /// Offset 4 holds the instance's counter. uj and uk adjust it without any locking.
+    /// </summary>
+    internal unsafe static void uj(bn* instance)
+    {
+        *(int*)((nint)instance + 4) = *(int*)((nint)instance + 4) + 1;
+    }
+
+    internal unsafe static void uk(bn* instance)
+    {
+        *(int*)((nint)instance + 4) = *(int*)((nint)instance + 4) + -1;
+    }
+
+    internal unsafe static int ul(bn* instance)
+    {
+        return *(int*)((nint)instance + 4);
+    }
+
+    /// <summary>
+    /// Offset 8 holds a pointer to the instance's data.
+    /// </summary>
+    internal unsafe static void* um(bn* instance)
+    {
+        return (void*)*(int*)((nint)instance + 8);
+    }
+
+    internal unsafe static void uq(void* p)
+    {
+        delete(p);
+    }
+
+    internal unsafe static void uu(OdEdCommandContext* pCmdCtx)
+    {
+        wc();
+    }
+
+    internal unsafe static void uv(OdEdCommandContext* pCmdCtx)
+    {
+        InterOp.GetLegendOption();
+    }
+
+    internal unsafe static void uw(OdEdCommandContext* pCmdCtx)
+    {
+        vv();
+    }
+
+    internal unsafe static void acutUpdString(char* param1, char** param2)
+    {
+        // The slot's previous string is released before the new copy is stored, so the slot owns
+        // exactly one allocation at a time. A zero slot means no previous string.
+        uint previous = (uint)(*(int*)param2);
+        if (previous != 0)
+        {
+            delete((void*)previous);
+        }
+        char* end = param1;
+        while (*end != '\0')
+        {
+            end++;
+        }
+        // Buffer size in bytes: 2 bytes per char times (length*2 + 2) chars, so a 5-char string
+        // gives count 12 and size 24 bytes. This allocates more than the copy needs, which is
+        // length + 1 chars; the copy writes exactly that many, including the terminator.
+        uint count = (uint)((end - param1) * 2 + 2);
+        // Doubling a count above int.MaxValue would wrap, so such counts saturate to uint.MaxValue
+        // and the allocation request is left to fail rather than come back too small.
+        uint size = (count <= int.MaxValue) ? (count << 1) : uint.MaxValue;
+        char* copy = (char*)wp(size);
+        *param2 = copy;
+        char* source = param1;
+        char current;
+        // The do/while copies the terminating null as well, so the result is always terminated. An
+        // empty source yields a one-char buffer holding only the null.
+        do
+        {
+            current = *source;
+            *copy = current;
+            source++;
+            copy++;
+        }
+        while (current != '\0');
+    }
+
+    internal unsafe static void acutNewString(char* param1, char** param2)
+    {
+        char* end = param1;
+        while (*end != '\0')
+        {
+            end++;
+        }
+        // Same sizing as acutUpdString: (length*2 + 2) chars at 2 bytes each, saturating at
+        // uint.MaxValue. Unlike acutUpdString, any pointer already in the slot is overwritten
+        // without being released.
+        uint count = (uint)((end - param1) * 2 + 2);
+        uint size = (count <= int.MaxValue) ? (count << 1) : uint.MaxValue;
+        char* copy = (char*)wp(size);
+        *param2 = copy;
+        char* source = param1;
+        char current;
+        do
+        {
+            current = *source;
+            *copy = current;
+            source++;
+            copy++;
+        }
+        while (current != '\0');
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool uy(a.ca* entname, int attrib, CString_ads_u_val* newValue, bool* seqend)
+    {
+        // The resbuf chain from sds_entget is owned here and released after the lookup, whatever
+        // the lookup returns.
+        sds_resbuf* val0 = sds_entget((int*)entname);
+        bool result = uy(val0, attrib, newValue, seqend);
+        sds_relrb(val0);
+        return result;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool uy(a.ca* entname, int attrib, CSimple_ads_u_val* newValue, bool* seqend)
+    {
+        sds_resbuf* val0 = sds_entget((int*)entname);
+        bool result = uy(val0, attrib, newValue, seqend);
+        sds_relrb(val0);
+        return result;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool ux(a.ca* entname, int attrib, CString_ads_u_val* newValue, bool* seqend)
+    {
+        sds_resbuf* val0 = sds_entget((int*)entname);
+        bool result = ux(val0, attrib, newValue, seqend);
+        sds_relrb(val0);
+        return result;
+    }
+
+    /// <summary>
+    /// Frees the held string and zeroes the slot, so a second call is a no-op.
+    /// </summary>
+    internal unsafe static void vc(CString_ads_u_val* value)
+    {
+        uint item = (uint)(*(int*)value);
+        if (item != 0)
+        {
+            delete((void*)item);
+            *(int*)value = 0;
+        }
+    }
+
+    /// <summary>
+    /// The slot must start at zero so that a later ve or vc does not delete a random pointer.
+    /// </summary>
+    internal unsafe static CString_ads_u_val* vd(CString_ads_u_val* value)
+    {
+        *(int*)value = 0;
+        return value;
+    }
+
+    /// <summary>
+    /// With a non-null string, the value takes its own copy, and the source is deleted only when
+    /// release is true. With null, any held string is freed and the slot is left at zero.
+    /// </summary>
+    internal unsafe static void ve(CString_ads_u_val* value, char* copyString, [MarshalAs(UnmanagedType.U1)] bool release)
+    {
+        if (copyString != null)
+        {
+            acutUpdString(copyString, (char**)value);
+            if (release)
+            {
+                delete(copyString);
+            }
+            return;
+        }
+        uint item = (uint)(*(int*)value);
+        if (item != 0)
+        {
+            delete((void*)item);
+            *(int*)value = 0;
+        }
+        *(int*)value = 0;
+    }
+
+    internal unsafe static char* wcsstr(char* _Str, char* _SubStr)
+    {
+        return aak(_Str, _SubStr);
+    }
+
+    internal unsafe static char* vf(CString_ads_u_val* value)
+    {
+        return (char*)*(int*)value;
+    }
+
+    internal unsafe static ios_base* vm(ios_base* _Iosbase)
+    {
+        // Calls xy on the stream with the constants 512 and 3584; the shown code does not state
+        // what those values mean.
+        xy(_Iosbase, 512, 3584);
+        return _Iosbase;
+    }
+
+    internal static void vn()
+    {
+        InterOp.GetLegendOption();
+    }
+
+    /// <summary>
+    /// Frees every node of the singly linked legend block list, starting at listHead, including the
+    /// strings each node owns. A null head does nothing.
+    /// </summary>
+    internal unsafe static void vq(CLegendModule.BlockElem* listHead)
+    {
+        while (listHead != null)
+        {
+            // The next link is read before this node is deleted, because the node's memory must
+            // not be touched after delete.
+            CLegendModule.BlockElem* next = (CLegendModule.BlockElem*)*(int*)((nint)listHead + 56);
+            // Offset 0 holds the node's name string and offset 4 holds its text string. Each is
+            // released only when non-zero and is zeroed after release.
+            uint name = (uint)(*(int*)listHead);
+            if (name != 0)
+            {
+                delete((void*)name);
+                *(int*)listHead = 0;
+            }
+            int* textSlot = (int*)((nint)listHead + 4);
+            if (*textSlot != 0)
+            {
+                delete((void*)(uint)*textSlot);
+                *textSlot = 0;
+            }
+            delete(listHead);
+            listHead = next;
+        }
+    }
+
+    /// <summary>
+    /// The element's string at offset 0 is replaced through acutUpdString, which frees any earlier
+    /// value before copying the new one.
+    /// </summary>
+    internal unsafe static void vt(CLegendModule.BlockElem* element, char* text)
+    {
+        acutUpdString(text, (char**)element);
+    }
+
+    /// <summary>
+    /// Initializes a list node: both string slots (offsets 0 and 4) and the next link (offset 56)
+    /// are set to zero, the six doubles at offsets 8 through 48 are set to 0.0, and the byte flag
+    /// at offset 60 is cleared. vq and vt depend on zero meaning "not allocated".
+    /// </summary>
+    internal unsafe static CLegendModule.BlockElem* vu(CLegendModule.BlockElem* element)
+    {
+        *(sbyte*)((nint)element + 60) = 0;
+        *(double*)((nint)element + 24) = 0.0;
+        *(double*)((nint)element + 16) = 0.0;
+        *(double*)((nint)element + 8) = 0.0;
+        *(double*)((nint)element + 48) = 0.0;
+        *(double*)((nint)element + 40) = 0.0;
+        *(double*)((nint)element + 32) = 0.0;
+        *(int*)element = 0;
+        *(int*)((nint)element + 56) = 0;
+        *(int*)((nint)element + 4) = 0;
+        return element;
+    }
+}
