@@ -69,6 +69,19 @@ class DataBaseHandling
     }
 
     /**
+      * Loads the built-in data file and the cached custom products and categories into the data set
+      */
+    [return: MarshalAs(UnmanagedType.U1)]
+    public static bool Load(ObroTiaCADDataBase dataBase, string directory)
+    {
+        // The directory is kept for SaveCustom; like the cache paths it must end with a separator.
+        directoryPath = directory;
+        dataBase.ReadXml(directory + "Database/ObroTiaCAD.xml");
+        return LoadCacheCustom(dataBase, "db_products_custom", "db_products", directory).Length == 0 &&
+            LoadCacheCustom(dataBase, "db_categories_custom", "db_categories", directory).Length == 0;
+    }
+
+    /**
       * Saves custom products and/or categories from data set to file
       */
     [return: MarshalAs(UnmanagedType.U1)]

@@ -1176,3 +1176,41 @@ internal partial class Module1
         return element;
     }
 }
+
+internal partial class Module1
+{
+    internal unsafe static MyDrxModule* un(int hModule)
+    {
+        throw new NotImplementedException("module load");
+    }
+
+    internal static void unloadObroTiaCAD()
+    {
+        throw new NotImplementedException("module unload");
+    }
+
+    internal static void wc()
+    {
+        throw new NotImplementedException("CLEANER");
+    }
+
+    internal static void vv()
+    {
+        throw new NotImplementedException("LEGEND");
+    }
+
+    internal unsafe static bool uy(sds_resbuf* chain, int attrib, CString_ads_u_val* newValue, bool* seqend)
+    {
+        throw new NotImplementedException("module load");
+    }
+
+    internal unsafe static bool uy(sds_resbuf* chain, int attrib, CSimple_ads_u_val* newValue, bool* seqend)
+    {
+        throw new NotImplementedException("module load");
+    }
+
+    internal unsafe static bool ux(sds_resbuf* chain, int attrib, CString_ads_u_val* newValue, bool* seqend)
+    {
+        throw new NotImplementedException("module load");
+    }
+}

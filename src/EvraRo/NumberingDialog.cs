@@ -314,6 +314,37 @@ namespace EvraRo
         }
 
         #endregion
+        private void NumberingDialog_Shown(object sender, EventArgs e)
+        {
+            elemMain.Items.Clear();
+            foreach (string main in mainList)
+                elemMain.Items.Add(main);
+        }
+
+        private void elemMain_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            elemSub.Items.Clear();
+            elemName.Items.Clear();
+            foreach (ElemBase element in elementsList)
+                if (!elemSub.Items.Contains(element._elemSub))
+                    elemSub.Items.Add(element._elemSub);
+        }
+
+        private void elemSub_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            elemName.Items.Clear();
+            foreach (ElemBase element in elementsList)
+                if (element._elemSub == (string)elemSub.SelectedItem)
+                    elemName.Items.Add(element._elemName);
+        }
+
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            resultMain = (string)elemMain.SelectedItem;
+            resultSub = (string)elemSub.SelectedItem;
+            DialogResult = DialogResult.OK;
+        }
+
         private void btnCancel_Click(object sender, EventArgs e)
         {
             // Empty strings, not null, mark a cancelled dialog for GetResult callers.

@@ -522,6 +522,33 @@ namespace EvraRo
 		}
 		#endregion
 
+		/// <summary>
+		/// Builds the category tree from db_categories: a category goes under the node of its
+		/// parent_ID, or at the top when it has no such parent.
+		/// </summary>
+		private void BuildTree()
+		{
+			foreach (DataRow row in database.db_categories.Rows)
+			{
+				TreeNode node = new TreeNode((string)row["name"]);
+				node.Tag = (int)row["ID"];
+				hashTable[(int)row["ID"]] = node;
+			}
+			foreach (DataRow row in database.db_categories.Rows)
+			{
+				TreeNode parent;
+				if (!row.IsNull("parent_ID") && hashTable.TryGetValue((int)row["parent_ID"], out parent))
+					parent.Nodes.Add(hashTable[(int)row["ID"]]);
+				else
+					libraryTree.Nodes.Add(hashTable[(int)row["ID"]]);
+			}
+		}
+
+		private void libraryTree_NodeMouseClick(object sender, System.Windows.Forms.TreeNodeMouseClickEventArgs e)
+		{
+			libraryTree.SelectedNode = e.Node;
+		}
+
         private void button2_Click(object sender, System.EventArgs e)
         {
         }
