@@ -40,10 +40,10 @@ internal partial class Module1
     internal static j em;
 
     [FixedAddressValueType]
-    internal unsafe static delegate*<void>* __onexitbegin_app_domain;
+    internal unsafe static void* __onexitbegin_app_domain;
 
     [FixedAddressValueType]
-    internal unsafe static delegate*<void>* __onexitend_app_domain;
+    internal unsafe static void* __onexitend_app_domain;
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -83,10 +83,11 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     public static extern void wl(Exception p0, Exception p1);
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    public static extern void wm(EventHandler p0);
+    public static void wm(EventHandler p0)
+    {
+        AppDomain.CurrentDomain.DomainUnload += p0;
+        AppDomain.CurrentDomain.ProcessExit += p0;
+    }
 
     [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -978,7 +979,7 @@ internal partial class Module1
         // and the allocation request is left to fail rather than come back too small.
         uint size = (count <= int.MaxValue) ? (count << 1) : uint.MaxValue;
         char* copy = (char*)wp(size);
-        *param2 = copy;
+        *(int*)param2 = (int)copy;
         char* source = param1;
         char current;
         // The do/while copies the terminating null as well, so the result is always terminated. An
@@ -1006,7 +1007,7 @@ internal partial class Module1
         uint count = (uint)((end - param1) * 2 + 2);
         uint size = (count <= int.MaxValue) ? (count << 1) : uint.MaxValue;
         char* copy = (char*)wp(size);
-        *param2 = copy;
+        *(int*)param2 = (int)copy;
         char* source = param1;
         char current;
         do
@@ -1179,14 +1180,71 @@ internal partial class Module1
 
 internal partial class Module1
 {
-    internal unsafe static MyDrxModule* un(int hModule)
+    /// <summary>
+    /// The C++/CLI start-up: the slot for the steps' messages is made, the domain is initialised,
+    /// and the slot is freed again.
+    /// </summary>
+    unsafe static Module1()
     {
-        throw new NotImplementedException("module load");
+        LanguageSupport languageSupport;
+        tk(&languageSupport);
+        tj(&languageSupport);
+        tl(&languageSupport);
     }
 
-    internal static void unloadObroTiaCAD()
+    /// <summary>
+    /// Creates the module object: its host handle is kept at offset 4.
+    /// </summary>
+    internal unsafe static MyDrxModule* un(int hModule)
     {
-        throw new NotImplementedException("module unload");
+        MyDrxModule* module = (MyDrxModule*)@new(8);
+        *(int*)((nint)module + 4) = hModule;
+        return module;
+    }
+
+    /// <summary>
+    /// The module's init: registers its commands with the host's command stack.
+    /// </summary>
+    internal unsafe static void ug(MyDrxModule* module)
+    {
+        vw("CLEANER", &uu);
+        vw("LEGENDOPTIONS", &uv);
+        vw("LEGEND", &uw);
+    }
+
+    /// <summary>
+    /// The host's command stack: a counter at offset 4 and 16-byte entries at offset 8, each the
+    /// slot of the command's name followed by its function.
+    /// </summary>
+    internal unsafe static bn* vx()
+    {
+        int stack;
+        return (bn*)(uint)*(int*)odedRegCmds((bm*)&stack);
+    }
+
+    internal unsafe static void vw(string name, delegate*<OdEdCommandContext*, void> function)
+    {
+        bn* stack = vx();
+        nint entry = (nint)um(stack) + ul(stack) * 16;
+        fixed (char* text = name)
+        {
+            acutNewString(text, (char**)entry);
+        }
+        *(nint*)(entry + 8) = (nint)function;
+        uj(stack);
+    }
+
+    /// <summary>
+    /// Takes the module's commands off the host's command stack.
+    /// </summary>
+    internal unsafe static void unloadObroTiaCAD()
+    {
+        bn* stack = vx();
+        while (ul(stack) > 0)
+        {
+            uk(stack);
+            delete((void*)(uint)*(int*)((nint)um(stack) + ul(stack) * 16));
+        }
     }
 
     internal static void wc()
@@ -1199,18 +1257,56 @@ internal partial class Module1
         throw new NotImplementedException("LEGEND");
     }
 
+    /// <summary>
+    /// Finds group code attrib in the chain and copies its string into newValue; *seqend tells
+    /// whether the entity is a SEQEND.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool uy(sds_resbuf* chain, int attrib, CString_ads_u_val* newValue, bool* seqend)
     {
-        throw new NotImplementedException("module load");
+        sds_resbuf* found = vy(chain, attrib, seqend);
+        if (found != null)
+        {
+            ve(newValue, (char*)(uint)found->rstring, false);
+        }
+        return found != null;
     }
 
+    /// <summary>
+    /// As above, for a plain value: the resbuf's whole value is copied.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool uy(sds_resbuf* chain, int attrib, CSimple_ads_u_val* newValue, bool* seqend)
     {
-        throw new NotImplementedException("module load");
+        sds_resbuf* found = vy(chain, attrib, seqend);
+        if (found != null)
+        {
+            *newValue = *(CSimple_ads_u_val*)&found->rreal;
+        }
+        return found != null;
     }
 
+    [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool ux(sds_resbuf* chain, int attrib, CString_ads_u_val* newValue, bool* seqend)
     {
-        throw new NotImplementedException("module load");
+        return uy(chain, attrib, newValue, seqend);
+    }
+
+    internal unsafe static sds_resbuf* vy(sds_resbuf* chain, int attrib, bool* seqend)
+    {
+        sds_resbuf* found = null;
+        *seqend = false;
+        for (sds_resbuf* rb = chain; rb != null; rb = (sds_resbuf*)(uint)rb->rbnext)
+        {
+            if (rb->restype == 0)
+            {
+                *seqend = new string((char*)(uint)rb->rstring) == "SEQEND";
+            }
+            if (rb->restype == attrib && found == null)
+            {
+                found = rb;
+            }
+        }
+        return found;
     }
 }

@@ -40,8 +40,8 @@ internal partial class Module1
     internal static bool ee;
     internal static bool ei;
     internal static int ef;
-    internal unsafe static delegate*<void>* ep;
-    internal unsafe static delegate*<void>* eq;
+    internal unsafe static void* ep;
+    internal unsafe static void* eq;
     internal static uint eo;
     internal unsafe static OdRxModule* ij;
     private static bool exitLockReady;
@@ -95,37 +95,41 @@ internal partial class Module1
 
     internal unsafe static void _atexit_m_appdomain(delegate*<void> function)
     {
-        var begin = (delegate*<void>*)_decode_pointer(__onexitbegin_app_domain);
-        var end = (delegate*<void>*)_decode_pointer(__onexitend_app_domain);
+        var begin = (IntPtr*)_decode_pointer(__onexitbegin_app_domain);
+        var end = (IntPtr*)_decode_pointer(__onexitend_app_domain);
         long count = end - begin;
-        begin = (delegate*<void>*)Marshal.ReAllocHGlobal((IntPtr)begin, (IntPtr)((count + 1) * sizeof(IntPtr)));
-        begin[count] = function;
-        __onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(begin);
-        __onexitend_app_domain = (delegate*<void>*)_encode_pointer(begin + count + 1);
+        begin = (IntPtr*)Marshal.ReAllocHGlobal((IntPtr)begin, (IntPtr)((count + 1) * sizeof(IntPtr)));
+        begin[count] = (IntPtr)function;
+        __onexitbegin_app_domain = _encode_pointer(begin);
+        __onexitend_app_domain = _encode_pointer(begin + count + 1);
         if (count + 1 > __exit_list_size_app_domain) __exit_list_size_app_domain = (uint)(count + 1);
     }
 
     internal unsafe static void _app_exit_callback()
     {
-        RunExitList(ref __onexitbegin_app_domain, ref __onexitend_app_domain);
+        void* begin = __onexitbegin_app_domain, end = __onexitend_app_domain;
+        __onexitbegin_app_domain = null;
+        __onexitend_app_domain = null;
+        RunExitList(begin, end);
     }
 
     internal unsafe static void _exit_callback()
     {
-        RunExitList(ref ep, ref eq);
+        void* begin = ep, end = eq;
+        ep = null;
+        eq = null;
+        RunExitList(begin, end);
     }
 
     /// <summary>Runs an encoded exit list from its last entry to its first, then frees it.</summary>
-    private unsafe static void RunExitList(ref delegate*<void>* encodedBegin, ref delegate*<void>* encodedEnd)
+    private unsafe static void RunExitList(void* encodedBegin, void* encodedEnd)
     {
         if (encodedBegin == null) return;
-        var begin = (delegate*<void>*)_decode_pointer(encodedBegin);
-        var end = (delegate*<void>*)_decode_pointer(encodedEnd);
-        encodedBegin = null;
-        encodedEnd = null;
+        var begin = (IntPtr*)_decode_pointer(encodedBegin);
+        var end = (IntPtr*)_decode_pointer(encodedEnd);
         while (end > begin)
         {
-            (*--end)();
+            ((delegate*<void>)*--end)();
         }
         Marshal.FreeHGlobal((IntPtr)begin);
     }
