@@ -1247,9 +1247,182 @@ internal partial class Module1
         }
     }
 
-    internal static void wc()
+    internal const int RTNORM = 5100;
+    internal const int RTNONE = 5000;
+    internal const short RTREAL = 5001;
+    internal const short RTPOINT = 5002;
+    internal const short RTSTR = 5005;
+
+    /// <summary>
+    /// CLEANER: prepares an architectural underlay with the options chosen in CleanerDialog, each
+    /// in bit order: 1 deletes dimensions, 2 prefixes layer names with "arch_", 4 moves layer "0"
+    /// to "zerowa", 8 sets colours ByLayer, 16 zeroes polyline widths, 32 sets LTSCALE to 1, 64
+    /// sets every z to 0, 128 sets the styles' font to simplex.shx, 256 sets DWGCODEPAGE to
+    /// ANSI_1250; from bit 9 up, the colour number 1..8 (0 changes no colour).
+    /// </summary>
+    internal unsafe static void wc()
     {
-        throw new NotImplementedException("CLEANER");
+        int option = InterOp.GetCleanerOption();
+        if (option == -1)
+        {
+            return;
+        }
+        int colour = option >> 9;
+        a.ca selection;
+        int length = 0;
+        fixed (char* all = "X")
+        {
+            if (sds_ssget(all, null, null, null, (int*)&selection) == RTNORM)
+            {
+                sds_sslength((int*)&selection, &length);
+            }
+        }
+        for (int i = 0; i < length; i++)
+        {
+            a.ca name;
+            sds_ssname((int*)&selection, i, (int*)&name);
+            sds_resbuf* chain = sds_entget((int*)&name);
+            string type = wd(chain, 0);
+            if ((option & 1) != 0 && type == "DIMENSION")
+            {
+                sds_entdel((int*)&name);
+            }
+            else
+            {
+                bool hasColour = false;
+                sds_resbuf* last = null;
+                for (sds_resbuf* rb = chain; rb != null; rb = (sds_resbuf*)(uint)rb->rbnext)
+                {
+                    last = rb;
+                    if (rb->restype == 8)
+                    {
+                        wf(rb, option);
+                        if ((option & 4) != 0 && new string((char*)(uint)rb->rstring) == "0")
+                        {
+                            we(rb, "zerowa");
+                        }
+                    }
+                    else if (rb->restype == 62)
+                    {
+                        hasColour = true;
+                        if ((option & 8) != 0) rb->rint = 256;
+                        if (colour > 0) rb->rint = (short)colour;
+                    }
+                    else if ((option & 16) != 0 && (rb->restype == 40 || rb->restype == 41 || rb->restype == 43) && (type == "LWPOLYLINE" || type == "POLYLINE"))
+                    {
+                        rb->rreal = 0.0;
+                    }
+                    else if ((option & 64) != 0 && rb->restype >= 10 && rb->restype <= 18)
+                    {
+                        rb->rpoint[2] = 0.0;
+                    }
+                    else if ((option & 64) != 0 && rb->restype == 38)
+                    {
+                        rb->rreal = 0.0;
+                    }
+                }
+                if (!hasColour && colour > 0)
+                {
+                    sds_resbuf* rb = (sds_resbuf*)@new(32);
+                    rb->restype = 62;
+                    rb->rint = (short)colour;
+                    last->rbnext = (int)rb;
+                }
+                sds_entmod(chain);
+            }
+            sds_relrb(chain);
+        }
+        if (length > 0)
+        {
+            sds_ssfree((int*)&selection);
+        }
+        wg("LAYER", 2, option, 2, null);
+        wg("STYLE", 3, option, 128, "simplex.shx");
+        sds_resbuf value = default(sds_resbuf);
+        if ((option & 32) != 0)
+        {
+            value.restype = RTREAL;
+            value.rreal = 1.0;
+            fixed (char* variable = "LTSCALE")
+            {
+                sds_setvar(variable, &value);
+            }
+        }
+        if ((option & 256) != 0)
+        {
+            value.restype = RTSTR;
+            we(&value, "ANSI_1250");
+            fixed (char* variable = "DWGCODEPAGE")
+            {
+                sds_setvar(variable, &value);
+            }
+            vc((CString_ads_u_val*)&value.rstring);
+        }
+    }
+
+    /// <summary>
+    /// The string of the first resbuf with group code code in the chain, or null.
+    /// </summary>
+    internal unsafe static string wd(sds_resbuf* chain, int code)
+    {
+        for (sds_resbuf* rb = chain; rb != null; rb = (sds_resbuf*)(uint)rb->rbnext)
+        {
+            if (rb->restype == code)
+            {
+                return new string((char*)(uint)rb->rstring);
+            }
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// Replaces a resbuf's string with its own copy of text.
+    /// </summary>
+    internal unsafe static void we(sds_resbuf* rb, string text)
+    {
+        fixed (char* copy = text)
+        {
+            acutUpdString(copy, (char**)&rb->rstring);
+        }
+    }
+
+    /// <summary>
+    /// With option 2, a layer name gets the prefix "arch_" unless it has it already.
+    /// </summary>
+    internal unsafe static void wf(sds_resbuf* rb, int option)
+    {
+        string layer = new string((char*)(uint)rb->rstring);
+        if ((option & 2) != 0 && !layer.StartsWith("arch_"))
+        {
+            we(rb, "arch_" + layer);
+        }
+    }
+
+    /// <summary>
+    /// Goes through a table's records: with the option bit set, the group code's string is
+    /// prefixed (a layer name, text null) or replaced by text.
+    /// </summary>
+    internal unsafe static void wg(string table, int code, int option, int bit, string text)
+    {
+        if ((option & bit) == 0)
+        {
+            return;
+        }
+        fixed (char* name = table)
+        {
+            for (sds_resbuf* chain = sds_tblnext(name, 1); chain != null; chain = sds_tblnext(name, 0))
+            {
+                for (sds_resbuf* rb = chain; rb != null; rb = (sds_resbuf*)(uint)rb->rbnext)
+                {
+                    if (rb->restype == code)
+                    {
+                        if (text == null) wf(rb, option); else we(rb, text);
+                    }
+                }
+                sds_entmod(chain);
+                sds_relrb(chain);
+            }
+        }
     }
 
     internal static void vv()

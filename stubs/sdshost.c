@@ -564,6 +564,7 @@ int sds_setvar(const wchar *name, const resbuf *value)
     default: return RTERROR;
     }
     int k = find_var(name);
+    if (k >= 0 && value_kind(vars[k + 1].code) == value_kind(code)) code = vars[k + 1].code;
     if (k < 0) {
         char *s = udup(name);
         vars = realloc(vars, sizeof(pair) * (nvars + 2));
