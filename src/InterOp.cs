@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using EvraRo;
 
@@ -16,8 +18,45 @@ public static class InterOp
         }
     }
 
+    /// <summary>
+    /// The legend's blocks and texts kept from the last OK; null until then.
+    /// </summary>
+    private static Dictionary<string, string> legendOption;
+
+    /// <summary>
+    /// Shows the drawing's blocks, each ticked with its text as kept (all ticked with their names
+    /// at first). OK keeps the choice; the result is how many blocks the kept choice puts in the
+    /// legend.
+    /// </summary>
     public static int GetLegendOption()
     {
-        throw new NotImplementedException("LEGENDOPTIONS");
+        using (LegendDialog dialog = new LegendDialog())
+        {
+            foreach (string block in Module1.wi())
+            {
+                string text;
+                bool inLegend = GetLegendText(block, out text);
+                dialog.Add(block, inLegend, text);
+            }
+            if (dialog.ShowDialog() == DialogResult.OK)
+            {
+                legendOption = dialog.GetOption();
+            }
+        }
+        return legendOption == null ? 0 : legendOption.Values.Count(text => text != null);
+    }
+
+    /// <summary>
+    /// Whether the kept options put the block into the legend (every block when none were kept),
+    /// and its text there: the kept one, or the block's name.
+    /// </summary>
+    public static bool GetLegendText(string block, out string text)
+    {
+        if (legendOption == null || !legendOption.TryGetValue(block, out text) || text == null)
+        {
+            text = block;
+            return legendOption == null;
+        }
+        return true;
     }
 }

@@ -1425,9 +1425,107 @@ internal partial class Module1
         }
     }
 
-    internal static void vv()
+    /// <summary>
+    /// LEGEND: the drawing's blocks as a list of legend nodes, and at the point the user gives,
+    /// one row per block that the kept options put in the legend: the block and its text beside
+    /// it, each row under the one before.
+    /// </summary>
+    internal unsafe static void vv()
     {
-        throw new NotImplementedException("LEGEND");
+        CLegendModule.BlockElem* head = null;
+        CLegendModule.BlockElem* tail = null;
+        foreach (string block in wi())
+        {
+            CLegendModule.BlockElem* node = vu((CLegendModule.BlockElem*)@new(64));
+            string text;
+            *(sbyte*)((nint)node + 60) = (sbyte)(InterOp.GetLegendText(block, out text) ? 1 : 0);
+            fixed (char* name = block, legendText = text)
+            {
+                vt(node, name);
+                acutUpdString(legendText, (char**)((nint)node + 4));
+            }
+            if (tail == null) head = node; else *(int*)((nint)tail + 56) = (int)node;
+            tail = node;
+        }
+        double* point = stackalloc double[3];
+        int answer;
+        fixed (char* prompt = "Punkt wstawienia legendy: ")
+        {
+            answer = sds_getpoint(null, prompt, point);
+        }
+        if (answer == RTNORM)
+        {
+            double y = point[1];
+            for (CLegendModule.BlockElem* node = head; node != null; node = (CLegendModule.BlockElem*)*(int*)((nint)node + 56))
+            {
+                if (*(sbyte*)((nint)node + 60) == 0)
+                {
+                    continue;
+                }
+                // The row's block point at offset 8 and its text point at offset 32.
+                double* blockPoint = (double*)((nint)node + 8);
+                double* textPoint = (double*)((nint)node + 32);
+                blockPoint[0] = point[0];
+                blockPoint[1] = y;
+                textPoint[0] = point[0] + 20.0;
+                textPoint[1] = y;
+                wh("INSERT", new string((char*)(uint)*(int*)node), new[] { blockPoint[0], blockPoint[1], 0.0 }, 1.0, 1.0, 0.0);
+                wh("TEXT", new[] { textPoint[0], textPoint[1], 0.0 }, 2.5, 0.0, new string((char*)(uint)*(int*)((nint)node + 4)));
+                y -= 10.0;
+            }
+        }
+        vq(head);
+    }
+
+    /// <summary>
+    /// The names of the drawing's blocks, from its BLOCK records.
+    /// </summary>
+    internal unsafe static System.Collections.Generic.List<string> wi()
+    {
+        var blocks = new System.Collections.Generic.List<string>();
+        fixed (char* table = "BLOCK")
+        {
+            for (sds_resbuf* chain = sds_tblnext(table, 1); chain != null; chain = sds_tblnext(table, 0))
+            {
+                blocks.Add(wd(chain, 2));
+                sds_relrb(chain);
+            }
+        }
+        return blocks;
+    }
+
+    /// <summary>
+    /// Runs a host command through sds_command: each string argument goes as RTSTR, a point
+    /// (three doubles) as RTPOINT, a number as RTREAL.
+    /// </summary>
+    internal unsafe static int wh(params object[] args)
+    {
+        sds_resbuf* head = null;
+        sds_resbuf* tail = null;
+        foreach (object arg in args)
+        {
+            sds_resbuf* rb = (sds_resbuf*)@new(32);
+            if (arg is string text)
+            {
+                rb->restype = RTSTR;
+                we(rb, text);
+            }
+            else if (arg is double[] point)
+            {
+                rb->restype = RTPOINT;
+                for (int axis = 0; axis < 3; axis++) rb->rpoint[axis] = point[axis];
+            }
+            else
+            {
+                rb->restype = RTREAL;
+                rb->rreal = (double)arg;
+            }
+            if (tail == null) head = rb; else tail->rbnext = (int)rb;
+            tail = rb;
+        }
+        int result = sds_cmd(head);
+        sds_relrb(head);
+        return result;
     }
 
     /// <summary>
