@@ -19,6 +19,17 @@ public static class InterOp
     }
 
     /// <summary>
+    /// Shows SchemaDialog; on Wstaw, the chosen symbol's file name from GetConfig.
+    /// </summary>
+    public static bool GetSchemaSymbol(string directory, ObroTiaCADDataBase database, ref string fileName)
+    {
+        using (SchemaDialog dialog = new SchemaDialog(directory, database))
+        {
+            return dialog.ShowDialog() == DialogResult.Yes && dialog.GetConfig(ref fileName);
+        }
+    }
+
+    /// <summary>
     /// The legend's blocks and texts kept from the last OK; null until then.
     /// </summary>
     private static Dictionary<string, string> legendOption;

@@ -1210,6 +1210,7 @@ internal partial class Module1
         vw("CLEANER", &uu);
         vw("LEGENDOPTIONS", &uv);
         vw("LEGEND", &uw);
+        vw("SCHEMA", &uz);
     }
 
     /// <summary>
@@ -1475,6 +1476,36 @@ internal partial class Module1
             }
         }
         vq(head);
+    }
+
+    internal unsafe static void uz(OdEdCommandContext* pCmdCtx)
+    {
+        vg();
+    }
+
+    /// <summary>
+    /// SCHEMA: the schema library from the module's own directory; on Wstaw, the chosen symbol's
+    /// drawing is inserted, as a block named after its file, at the point the user gives.
+    /// </summary>
+    internal unsafe static void vg()
+    {
+        string directory = System.IO.Path.GetDirectoryName(typeof(Module1).Assembly.Location) + "/";
+        EvraRo.ObroTiaCADDataBase database = new EvraRo.ObroTiaCADDataBase();
+        DataBaseHandling.Load(database, directory);
+        string fileName = null;
+        if (!InterOp.GetSchemaSymbol(directory, database, ref fileName) || string.IsNullOrEmpty(fileName))
+        {
+            return;
+        }
+        double* point = stackalloc double[3];
+        fixed (char* prompt = "Punkt wstawienia symbolu: ")
+        {
+            if (sds_getpoint(null, prompt, point) != RTNORM)
+            {
+                return;
+            }
+        }
+        wh("INSERT", System.IO.Path.GetFileNameWithoutExtension(fileName) + "=" + fileName, new[] { point[0], point[1], point[2] }, 1.0, 1.0, 0.0);
     }
 
     /// <summary>
