@@ -29,6 +29,11 @@ public static class InterOp
         }
     }
 
+    public static bool ShowNumbering(NumberingDialog dialog)
+    {
+        return dialog.ShowDialog() == DialogResult.OK;
+    }
+
     /// <summary>
     /// The legend's blocks and texts kept from the last OK; null until then.
     /// </summary>

@@ -1211,6 +1211,7 @@ internal partial class Module1
         vw("LEGENDOPTIONS", &uv);
         vw("LEGEND", &uw);
         vw("SCHEMA", &uz);
+        vw("NUMBERING", &va);
     }
 
     /// <summary>
@@ -1506,6 +1507,105 @@ internal partial class Module1
             }
         }
         wh("INSERT", System.IO.Path.GetFileNameWithoutExtension(fileName) + "=" + fileName, new[] { point[0], point[1], point[2] }, 1.0, 1.0, 0.0);
+    }
+
+    internal unsafe static void va(OdEdCommandContext* pCmdCtx)
+    {
+        vh();
+    }
+
+    /// <summary>
+    /// NUMBERING: the drawing's switchboards (blocks with a ROZDZIELNIA attribute) and elements
+    /// (blocks with an OBWOD attribute) fill NumberingDialog; on OK each element the user then
+    /// picks gets the chosen switchboard and circuit in its ROZDZIELNIA and OBWOD attributes.
+    /// </summary>
+    internal unsafe static void vh()
+    {
+        using (EvraRo.NumberingDialog dialog = new EvraRo.NumberingDialog())
+        {
+            a.ca name;
+            for (int found = sds_entnext(null, (int*)&name); found == RTNORM; found = sds_entnext((int*)&name, (int*)&name))
+            {
+                sds_resbuf* chain = sds_entget((int*)&name);
+                string type = wd(chain, 0);
+                string block = wd(chain, 2);
+                sds_relrb(chain);
+                if (type != "INSERT")
+                {
+                    continue;
+                }
+                System.Collections.Generic.Dictionary<string, string> attributes = vj(&name);
+                string value;
+                fixed (char* board = attributes.TryGetValue("ROZDZIELNIA", out value) ? value : null,
+                    circuit = attributes.TryGetValue("OBWOD", out value) ? value : null, blockName = block)
+                {
+                    if (circuit != null) dialog.InsertItem(null, circuit, blockName);
+                    else if (board != null) dialog.InsertItem(board, null, null);
+                }
+            }
+            if (!InterOp.ShowNumbering(dialog))
+            {
+                return;
+            }
+            string main = null;
+            string sub = null;
+            dialog.GetResult(ref main, ref sub);
+            double* point = stackalloc double[3];
+            fixed (char* prompt = "Wskaż element obwodu: ")
+            {
+                while (sds_entsel(prompt, (int*)&name, point) == RTNORM)
+                {
+                    vk(&name, "ROZDZIELNIA", main);
+                    vk(&name, "OBWOD", sub);
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// The attributes after an INSERT up to its SEQEND, each tag (2) with its value (1).
+    /// </summary>
+    internal unsafe static System.Collections.Generic.Dictionary<string, string> vj(a.ca* insert)
+    {
+        var attributes = new System.Collections.Generic.Dictionary<string, string>();
+        a.ca name = *insert;
+        bool seqend = false;
+        CString_ads_u_val tag;
+        CString_ads_u_val value;
+        vd(&tag);
+        vd(&value);
+        while (!seqend && sds_entnext((int*)&name, (int*)&name) == RTNORM)
+        {
+            if (uy(&name, 2, &tag, &seqend) && ux(&name, 1, &value, &seqend))
+            {
+                attributes[new string(vf(&tag))] = new string(vf(&value));
+            }
+        }
+        vc(&tag);
+        vc(&value);
+        return attributes;
+    }
+
+    /// <summary>
+    /// Sets the value (1) of the INSERT's attribute with that tag.
+    /// </summary>
+    internal unsafe static void vk(a.ca* insert, string tag, string text)
+    {
+        a.ca name = *insert;
+        for (bool more = true; more && sds_entnext((int*)&name, (int*)&name) == RTNORM; )
+        {
+            sds_resbuf* chain = sds_entget((int*)&name);
+            more = wd(chain, 0) == "ATTRIB";
+            if (more && wd(chain, 2) == tag)
+            {
+                for (sds_resbuf* rb = chain; rb != null; rb = (sds_resbuf*)(uint)rb->rbnext)
+                {
+                    if (rb->restype == 1) we(rb, text);
+                }
+                sds_entmod(chain);
+            }
+            sds_relrb(chain);
+        }
     }
 
     /// <summary>
