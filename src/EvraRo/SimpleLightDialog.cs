@@ -275,16 +275,16 @@ namespace EvraRo
             this.name = _name;
         }
 
+        public string Name {
+            get {
+                return this.name;
+            }
+        }
+
         public double Value {
             get 
             {
                 return this.value;
-            }
-        }
-
-        public string Name {
-            get {
-                return this.name;
             }
         }
     }
