@@ -35,6 +35,16 @@ public static class InterOp
     }
 
     /// <summary>
+    /// Shows SimpleLightDialog until OK closes it.
+    /// </summary>
+    public static void ShowSimpleLight(SimpleLightDialog dialog)
+    {
+        while (dialog.ShowDialog() != DialogResult.OK)
+        {
+        }
+    }
+
+    /// <summary>
     /// The legend's blocks and texts kept from the last OK; null until then.
     /// </summary>
     private static Dictionary<string, string> legendOption;

@@ -1212,6 +1212,7 @@ internal partial class Module1
         vw("LEGEND", &uw);
         vw("SCHEMA", &uz);
         vw("NUMBERING", &va);
+        vw("SIMPLELIGHT", &vb);
     }
 
     /// <summary>
@@ -1559,6 +1560,68 @@ internal partial class Module1
                     vk(&name, "OBWOD", sub);
                 }
             }
+        }
+    }
+
+    internal unsafe static void vb(OdEdCommandContext* pCmdCtx)
+    {
+        vi();
+    }
+
+    /// <summary>
+    /// SIMPLELIGHT: the area of the polygon whose corners the user gives, the drawing's
+    /// luminaires (blocks with a STRUMIEN attribute, the luminous flux) and n, k from USERR1 and
+    /// USERR2 make the estimate that SimpleLightDialog shows.
+    /// </summary>
+    internal unsafe static void vi()
+    {
+        using (EvraRo.SimpleLightDialog dialog = new EvraRo.SimpleLightDialog())
+        {
+            var corners = new System.Collections.Generic.List<double[]>();
+            double* point = stackalloc double[3];
+            fixed (char* prompt = "Narożnik pomieszczenia: ")
+            {
+                while (sds_getpoint(null, prompt, point) == RTNORM)
+                {
+                    corners.Add(new[] { point[0], point[1] });
+                }
+            }
+            double area = 0.0;
+            for (int i = 0; i < corners.Count; i++)
+            {
+                double[] next = corners[(i + 1) % corners.Count];
+                area += corners[i][0] * next[1] - next[0] * corners[i][1];
+            }
+            area = Math.Abs(area) / 2.0;
+            a.ca name;
+            for (int found = sds_entnext(null, (int*)&name); found == RTNORM; found = sds_entnext((int*)&name, (int*)&name))
+            {
+                sds_resbuf* chain = sds_entget((int*)&name);
+                string type = wd(chain, 0);
+                string block = wd(chain, 2);
+                sds_relrb(chain);
+                string value;
+                double flux;
+                if (type == "INSERT" && vj(&name).TryGetValue("STRUMIEN", out value) &&
+                    double.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out flux))
+                {
+                    dialog.Add(block, flux, area);
+                }
+            }
+            dialog.SetUp(vl("USERR1"), vl("USERR2"));
+            InterOp.ShowSimpleLight(dialog);
+        }
+    }
+
+    /// <summary>
+    /// A real system variable's value; 0 when it is not set.
+    /// </summary>
+    internal unsafe static double vl(string variable)
+    {
+        sds_resbuf value = default(sds_resbuf);
+        fixed (char* name = variable)
+        {
+            return sds_getvar(name, &value) == RTNORM && value.restype == RTREAL ? value.rreal : 0.0;
         }
     }
 

@@ -37,7 +37,7 @@ public unsafe class ModuleTests
     public void ModuleLoadsRegistersItsCommandsAndUnloads()
     {
         Assert.Equal("2.6.1.0", Cad.Host.Version);
-        Assert.Equal(new[] { "CLEANER", "LEGENDOPTIONS", "LEGEND", "SCHEMA", "NUMBERING" }, Cad.Host.Commands());
+        Assert.Equal(new[] { "CLEANER", "LEGENDOPTIONS", "LEGEND", "SCHEMA", "NUMBERING", "SIMPLELIGHT" }, Cad.Host.Commands());
         Assert.False(Cad.Host.Run("NOSUCHCOMMAND"));
         var unload = (EventHandler)typeof(AppDomain).GetField("DomainUnload", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AppDomain.CurrentDomain);
         Assert.Contains(unload.GetInvocationList(), handler => handler.Method.Name == "th");
@@ -47,7 +47,7 @@ public unsafe class ModuleTests
         Assert.Empty(Cad.Host.Commands());
         Module1.ij = null;
         Cad.Host.Load();
-        Assert.Equal(5, Cad.Host.Commands().Length);
+        Assert.Equal(6, Cad.Host.Commands().Length);
     }
 
     [Fact]
