@@ -1,5 +1,6 @@
 using std;
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
@@ -1524,21 +1525,11 @@ internal partial class Module1
     {
         using (EvraRo.NumberingDialog dialog = new EvraRo.NumberingDialog())
         {
-            a.ca name;
-            for (int found = sds_entnext(null, (int*)&name); found == RTNORM; found = sds_entnext((int*)&name, (int*)&name))
+            foreach (var insert in vo())
             {
-                sds_resbuf* chain = sds_entget((int*)&name);
-                string type = wd(chain, 0);
-                string block = wd(chain, 2);
-                sds_relrb(chain);
-                if (type != "INSERT")
-                {
-                    continue;
-                }
-                System.Collections.Generic.Dictionary<string, string> attributes = vj(&name);
                 string value;
-                fixed (char* board = attributes.TryGetValue("ROZDZIELNIA", out value) ? value : null,
-                    circuit = attributes.TryGetValue("OBWOD", out value) ? value : null, blockName = block)
+                fixed (char* board = insert.Value.TryGetValue("ROZDZIELNIA", out value) ? value : null,
+                    circuit = insert.Value.TryGetValue("OBWOD", out value) ? value : null, blockName = insert.Key)
                 {
                     if (circuit != null) dialog.InsertItem(null, circuit, blockName);
                     else if (board != null) dialog.InsertItem(board, null, null);
@@ -1551,6 +1542,7 @@ internal partial class Module1
             string main = null;
             string sub = null;
             dialog.GetResult(ref main, ref sub);
+            a.ca name;
             double* point = stackalloc double[3];
             fixed (char* prompt = "Wskaż element obwodu: ")
             {
@@ -1577,7 +1569,7 @@ internal partial class Module1
     {
         using (EvraRo.SimpleLightDialog dialog = new EvraRo.SimpleLightDialog())
         {
-            var corners = new System.Collections.Generic.List<double[]>();
+            var corners = new List<double[]>();
             double* point = stackalloc double[3];
             fixed (char* prompt = "Narożnik pomieszczenia: ")
             {
@@ -1593,19 +1585,14 @@ internal partial class Module1
                 area += corners[i][0] * next[1] - next[0] * corners[i][1];
             }
             area = Math.Abs(area) / 2.0;
-            a.ca name;
-            for (int found = sds_entnext(null, (int*)&name); found == RTNORM; found = sds_entnext((int*)&name, (int*)&name))
+            foreach (var insert in vo())
             {
-                sds_resbuf* chain = sds_entget((int*)&name);
-                string type = wd(chain, 0);
-                string block = wd(chain, 2);
-                sds_relrb(chain);
                 string value;
                 double flux;
-                if (type == "INSERT" && vj(&name).TryGetValue("STRUMIEN", out value) &&
+                if (insert.Value.TryGetValue("STRUMIEN", out value) &&
                     double.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out flux))
                 {
-                    dialog.Add(block, flux, area);
+                    dialog.Add(insert.Key, flux, area);
                 }
             }
             dialog.SetUp(vl("USERR1"), vl("USERR2"));
@@ -1626,11 +1613,30 @@ internal partial class Module1
     }
 
     /// <summary>
+    /// The drawing's INSERT entities, each its block name with its attributes.
+    /// </summary>
+    internal unsafe static List<KeyValuePair<string, Dictionary<string, string>>> vo()
+    {
+        var inserts = new List<KeyValuePair<string, Dictionary<string, string>>>();
+        a.ca name;
+        for (int found = sds_entnext(null, (int*)&name); found == RTNORM; found = sds_entnext((int*)&name, (int*)&name))
+        {
+            sds_resbuf* chain = sds_entget((int*)&name);
+            if (wd(chain, 0) == "INSERT")
+            {
+                inserts.Add(new KeyValuePair<string, Dictionary<string, string>>(wd(chain, 2), vj(&name)));
+            }
+            sds_relrb(chain);
+        }
+        return inserts;
+    }
+
+    /// <summary>
     /// The attributes after an INSERT up to its SEQEND, each tag (2) with its value (1).
     /// </summary>
-    internal unsafe static System.Collections.Generic.Dictionary<string, string> vj(a.ca* insert)
+    internal unsafe static Dictionary<string, string> vj(a.ca* insert)
     {
-        var attributes = new System.Collections.Generic.Dictionary<string, string>();
+        var attributes = new Dictionary<string, string>();
         a.ca name = *insert;
         bool seqend = false;
         CString_ads_u_val tag;
@@ -1674,9 +1680,9 @@ internal partial class Module1
     /// <summary>
     /// The names of the drawing's blocks, from its BLOCK records.
     /// </summary>
-    internal unsafe static System.Collections.Generic.List<string> wi()
+    internal unsafe static List<string> wi()
     {
-        var blocks = new System.Collections.Generic.List<string>();
+        var blocks = new List<string>();
         fixed (char* table = "BLOCK")
         {
             for (sds_resbuf* chain = sds_tblnext(table, 1); chain != null; chain = sds_tblnext(table, 0))
