@@ -1300,11 +1300,11 @@ internal partial class Module1
                     last = rb;
                     if (rb->restype == 8)
                     {
-                        wf(rb, option);
                         if ((option & 4) != 0 && new string((char*)(uint)rb->rstring) == "0")
                         {
                             we(rb, "zerowa");
                         }
+                        wf(rb, option);
                     }
                     else if (rb->restype == 62)
                     {

@@ -50,7 +50,7 @@ public class CleanerTests
         Assert.Equal(
             "9\n$LTSCALE\n40\n1\n9\n$DWGCODEPAGE\n3\nANSI_1250\n" +
             "0\nLAYER\n2\narch_0\n0\nLAYER\n2\narch_mury\n0\nSTYLE\n2\nSTANDARD\n3\nsimplex.shx\n" +
-            "0\nLINE\n5\n11\n8\narch_0\n62\n8\n10\n1\n20\n2\n30\n0\n11\n4\n21\n5\n31\n0\n" +
+            "0\nLINE\n5\n11\n8\narch_zerowa\n62\n8\n10\n1\n20\n2\n30\n0\n11\n4\n21\n5\n31\n0\n" +
             "0\nLWPOLYLINE\n5\n12\n8\narch_mury\n38\n0\n43\n0\n40\n0\n41\n0\n10\n0\n20\n0\n30\n0\n62\n8\n" +
             "0\nCIRCLE\n5\n13\n8\narch_sciany\n10\n0\n20\n0\n30\n0\n40\n4\n62\n8\n0\nEOF\n", Cad.Saved());
     }
