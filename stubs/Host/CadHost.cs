@@ -13,7 +13,6 @@ internal unsafe class CadHost
     [DllImport("libsdshost.so")] public static extern int sdshost_save(string path);
     [DllImport("libsdshost.so")] public static extern void sdshost_input(string text);
     [DllImport("libsdshost.so")] public static extern int sdshost_readline(StringBuilder buffer, int size);
-    [DllImport("libsdshost.so")] static extern int* odedRegCmds(int* result);
 
     private MyDrxModule* module;
 
@@ -33,8 +32,7 @@ internal unsafe class CadHost
     /// <summary>The names of the registered commands, in the order they were registered.</summary>
     public string[] Commands()
     {
-        int slot;
-        int* stack = (int*)(uint)*odedRegCmds(&slot);
+        int* stack = (int*)Module1.vx();
         var names = new string[stack[1]];
         for (int i = 0; i < names.Length; i++)
         {
@@ -46,13 +44,12 @@ internal unsafe class CadHost
     /// <summary>Runs the registered command of that name; false when there is none.</summary>
     public bool Run(string name)
     {
-        int slot;
-        int* stack = (int*)(uint)*odedRegCmds(&slot);
         int index = Array.FindIndex(Commands(), command => string.Equals(command, name, StringComparison.OrdinalIgnoreCase));
         if (index < 0)
         {
             return false;
         }
+        int* stack = (int*)Module1.vx();
         var function = (delegate*<OdEdCommandContext*, void>)*(nint*)((nint)(uint)stack[2] + index * 16 + 8);
         function(null);
         return true;
