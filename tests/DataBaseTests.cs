@@ -90,7 +90,16 @@ public class DataBaseTests : IDisposable
     [Fact]
     public void SchemaDialogTreeFilterSearchAndConfig()
     {
-        using (var dialog = new SchemaDialog(directory, Load()))
+        // The lamp has only its first view's bitmap here.
+        Directory.CreateDirectory(directory + "Symbols");
+        File.Copy(AppDomain.CurrentDomain.BaseDirectory + "/Symbols/lampa_widok.bmp", directory + "Symbols/lampa_widok.bmp");
+        var dataBase = Load();
+        // A product with neither symbol nor description, which the search passes over.
+        DataRow bare = dataBase.db_schema_products.NewRow();
+        bare["ID"] = 5;
+        bare["category_ID"] = 3;
+        dataBase.db_schema_products.Rows.Add(bare);
+        using (var dialog = new SchemaDialog(directory, dataBase))
         {
             dialog.Show();
             var tree = DialogTests.Field<TreeView>(dialog, "libraryTree");
@@ -98,6 +107,16 @@ public class DataBaseTests : IDisposable
             var top = Assert.Single(tree.Nodes.Cast<TreeNode>());
             Assert.Equal(new object[] { 2, 3, 4 }, top.Nodes.Cast<TreeNode>().Select(n => n.Tag));
             Assert.Same(dialog.hashTable[3], top.Nodes[1]);
+
+            var preview = DialogTests.Field<PictureBox>(dialog, "previewImage");
+            tree.SelectedNode = dialog.hashTable[3];
+            list.SelectedIndex = 1;
+            Assert.Null(preview.Image);
+            // Without its multiline bitmap, the lamp shows its first view.
+            DialogTests.Field<RadioButton>(dialog, "rb_view3").Checked = true;
+            list.SelectedIndex = 0;
+            Assert.True(DialogTests.Field<RadioButton>(dialog, "rb_view1").Checked);
+            Assert.NotNull(preview.Image);
 
             tree.SelectedNode = dialog.hashTable[2];
             Assert.Equal(2, list.Items.Count);

@@ -75,9 +75,9 @@ namespace EvraRo
 
 		/// <summary>
 		/// Loads the preview bitmap for the checked view radio button. When it is missing, this
-		/// switches to the first view, or clears the image if the first view is already shown. For
-		/// example, directoryPath "C:/lib/" and value "A1" give "C:/lib/Symbols/A1.bmp", so
-		/// directoryPath must end with a separator.
+		/// switches to the first view and loads its bitmap, or clears the image if the first view
+		/// is already shown. For example, directoryPath "C:/lib/" and value "A1" give
+		/// "C:/lib/Symbols/A1.bmp", so directoryPath must end with a separator.
 		/// </summary>
 		private bool RefreshPicture()
 		{
@@ -107,7 +107,10 @@ namespace EvraRo
 			{
 			}
 			if (!rb_view1.Checked)
+			{
 				rb_view1.Checked = true;
+				RefreshPicture();
+			}
 			else
 			{
 				previewImage.Image = null;
@@ -668,9 +671,9 @@ namespace EvraRo
 							continue;
 						int value;
 						if (searchName.Checked)
-							value = ((string)row["symbol"]).IndexOf(toSearch,StringComparison.CurrentCultureIgnoreCase);
+							value = row["symbol"].ToString().IndexOf(toSearch,StringComparison.CurrentCultureIgnoreCase);
 						else
-							value = ((string)row["description"]).IndexOf(toSearch,StringComparison.CurrentCultureIgnoreCase);
+							value = row["description"].ToString().IndexOf(toSearch,StringComparison.CurrentCultureIgnoreCase);
 						if (value>=0)
 						{
 							found_item = true;
