@@ -111,8 +111,14 @@ class GhostDataTableSerializer
         // BeginLoadData suspends notifications and constraint checks until EndLoadData, which is
         // where constraint errors would surface.
         dt.BeginLoadData();
-        foreach (object item in dataRows)
-            dt.LoadDataRow((Object[])item, false);
-        dt.EndLoadData();
+        try
+        {
+            foreach (object item in dataRows)
+                dt.LoadDataRow((Object[])item, false);
+        }
+        finally
+        {
+            dt.EndLoadData();
+        }
     }
 };
