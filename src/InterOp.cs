@@ -58,7 +58,7 @@ public static class InterOp
     {
         using (LegendDialog dialog = new LegendDialog())
         {
-            foreach (string block in Module1.wi())
+            foreach (string block in Module1.blockNames())
             {
                 string text;
                 bool inLegend = GetLegendText(block, out text);

@@ -153,7 +153,7 @@ internal partial class Module1
     [DllImport("s8criteria.tlb", EntryPoint = "new[]", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern void* wp(uint p0);
+    public unsafe static extern void* newArray(uint p0);
 
     [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -879,12 +879,12 @@ internal partial class Module1
         return (delegate*<void*>)functionPointer.ToPointer();
     }
 
-    internal unsafe static void uf(MyDrxModule* module)
+    internal unsafe static void unloadApp(MyDrxModule* module)
     {
         unloadObroTiaCAD();
     }
 
-    internal unsafe static void ui(OdRxModule* module)
+    internal unsafe static void releaseModule(OdRxModule* module)
     {
         wy((OdRxObject*)module);
     }
@@ -895,7 +895,7 @@ internal partial class Module1
         // instance. The caller's handle slot is zeroed only on that first call.
         if (ij == null)
         {
-            ij = (OdRxModule*)un(*(int*)hModule);
+            ij = (OdRxModule*)createModule(*(int*)hModule);
             *(int*)hModule = 0;
         }
         return ij;
@@ -913,19 +913,19 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Offset 4 holds the instance's counter. uj and uk adjust it without any locking.
+    /// Offset 4 holds the instance's counter. incrementCount and decrementCount adjust it without any locking.
     /// </summary>
-    internal unsafe static void uj(bn* instance)
+    internal unsafe static void incrementCount(bn* instance)
     {
         *(int*)((nint)instance + 4) = *(int*)((nint)instance + 4) + 1;
     }
 
-    internal unsafe static void uk(bn* instance)
+    internal unsafe static void decrementCount(bn* instance)
     {
         *(int*)((nint)instance + 4) = *(int*)((nint)instance + 4) + -1;
     }
 
-    internal unsafe static int ul(bn* instance)
+    internal unsafe static int getCount(bn* instance)
     {
         return *(int*)((nint)instance + 4);
     }
@@ -933,29 +933,29 @@ internal partial class Module1
     /// <summary>
     /// Offset 8 holds a pointer to the instance's data.
     /// </summary>
-    internal unsafe static void* um(bn* instance)
+    internal unsafe static void* getData(bn* instance)
     {
         return (void*)*(int*)((nint)instance + 8);
     }
 
-    internal unsafe static void uq(void* p)
+    internal unsafe static void deleteObject(void* p)
     {
         delete(p);
     }
 
-    internal unsafe static void uu(OdEdCommandContext* pCmdCtx)
+    internal unsafe static void cmdCleaner(OdEdCommandContext* pCmdCtx)
     {
-        wc();
+        cleanDrawing();
     }
 
-    internal unsafe static void uv(OdEdCommandContext* pCmdCtx)
+    internal unsafe static void cmdLegendOptions(OdEdCommandContext* pCmdCtx)
     {
         InterOp.GetLegendOption();
     }
 
-    internal unsafe static void uw(OdEdCommandContext* pCmdCtx)
+    internal unsafe static void cmdLegend(OdEdCommandContext* pCmdCtx)
     {
-        vv();
+        drawLegend();
     }
 
     internal unsafe static void acutUpdString(char* param1, char** param2)
@@ -979,7 +979,7 @@ internal partial class Module1
         // Doubling a count above int.MaxValue would wrap, so such counts saturate to uint.MaxValue
         // and the allocation request is left to fail rather than come back too small.
         uint size = (count <= int.MaxValue) ? (count << 1) : uint.MaxValue;
-        char* copy = (char*)wp(size);
+        char* copy = (char*)newArray(size);
         *(int*)param2 = (int)copy;
         char* source = param1;
         char current;
@@ -1007,7 +1007,7 @@ internal partial class Module1
         // without being released.
         uint count = (uint)((end - param1) * 2 + 2);
         uint size = (count <= int.MaxValue) ? (count << 1) : uint.MaxValue;
-        char* copy = (char*)wp(size);
+        char* copy = (char*)newArray(size);
         *(int*)param2 = (int)copy;
         char* source = param1;
         char current;
@@ -1022,30 +1022,30 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool uy(a.ca* entname, int attrib, CString_ads_u_val* newValue, bool* seqend)
+    internal unsafe static bool getEntityValue(a.ca* entname, int attrib, CString_ads_u_val* newValue, bool* seqend)
     {
         // The resbuf chain from sds_entget is owned here and released after the lookup, whatever
         // the lookup returns.
         sds_resbuf* val0 = sds_entget((int*)entname);
-        bool result = uy(val0, attrib, newValue, seqend);
+        bool result = getEntityValue(val0, attrib, newValue, seqend);
         sds_relrb(val0);
         return result;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool uy(a.ca* entname, int attrib, CSimple_ads_u_val* newValue, bool* seqend)
+    internal unsafe static bool getEntityValue(a.ca* entname, int attrib, CSimple_ads_u_val* newValue, bool* seqend)
     {
         sds_resbuf* val0 = sds_entget((int*)entname);
-        bool result = uy(val0, attrib, newValue, seqend);
+        bool result = getEntityValue(val0, attrib, newValue, seqend);
         sds_relrb(val0);
         return result;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool ux(a.ca* entname, int attrib, CString_ads_u_val* newValue, bool* seqend)
+    internal unsafe static bool getEntityString(a.ca* entname, int attrib, CString_ads_u_val* newValue, bool* seqend)
     {
         sds_resbuf* val0 = sds_entget((int*)entname);
-        bool result = ux(val0, attrib, newValue, seqend);
+        bool result = getEntityString(val0, attrib, newValue, seqend);
         sds_relrb(val0);
         return result;
     }
@@ -1053,7 +1053,7 @@ internal partial class Module1
     /// <summary>
     /// Frees the held string and zeroes the slot, so a second call is a no-op.
     /// </summary>
-    internal unsafe static void vc(CString_ads_u_val* value)
+    internal unsafe static void freeString(CString_ads_u_val* value)
     {
         uint item = (uint)(*(int*)value);
         if (item != 0)
@@ -1064,9 +1064,9 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The slot must start at zero so that a later ve or vc does not delete a random pointer.
+    /// The slot must start at zero so that a later setString or freeString does not delete a random pointer.
     /// </summary>
-    internal unsafe static CString_ads_u_val* vd(CString_ads_u_val* value)
+    internal unsafe static CString_ads_u_val* initString(CString_ads_u_val* value)
     {
         *(int*)value = 0;
         return value;
@@ -1076,7 +1076,7 @@ internal partial class Module1
     /// With a non-null string, the value takes its own copy, and the source is deleted only when
     /// release is true. With null, any held string is freed and the slot is left at zero.
     /// </summary>
-    internal unsafe static void ve(CString_ads_u_val* value, char* copyString, [MarshalAs(UnmanagedType.U1)] bool release)
+    internal unsafe static void setString(CString_ads_u_val* value, char* copyString, [MarshalAs(UnmanagedType.U1)] bool release)
     {
         if (copyString != null)
         {
@@ -1101,7 +1101,7 @@ internal partial class Module1
         return aak(_Str, _SubStr);
     }
 
-    internal unsafe static char* vf(CString_ads_u_val* value)
+    internal unsafe static char* getString(CString_ads_u_val* value)
     {
         return (char*)*(int*)value;
     }
@@ -1114,7 +1114,7 @@ internal partial class Module1
         return _Iosbase;
     }
 
-    internal static void vn()
+    internal static void showLegendOptions()
     {
         InterOp.GetLegendOption();
     }
@@ -1123,7 +1123,7 @@ internal partial class Module1
     /// Frees every node of the singly linked legend block list, starting at listHead, including the
     /// strings each node owns. A null head does nothing.
     /// </summary>
-    internal unsafe static void vq(CLegendModule.BlockElem* listHead)
+    internal unsafe static void freeBlockList(CLegendModule.BlockElem* listHead)
     {
         while (listHead != null)
         {
@@ -1153,7 +1153,7 @@ internal partial class Module1
     /// The element's string at offset 0 is replaced through acutUpdString, which frees any earlier
     /// value before copying the new one.
     /// </summary>
-    internal unsafe static void vt(CLegendModule.BlockElem* element, char* text)
+    internal unsafe static void setBlockName(CLegendModule.BlockElem* element, char* text)
     {
         acutUpdString(text, (char**)element);
     }
@@ -1161,9 +1161,9 @@ internal partial class Module1
     /// <summary>
     /// Initializes a list node: both string slots (offsets 0 and 4) and the next link (offset 56)
     /// are set to zero, the six doubles at offsets 8 through 48 are set to 0.0, and the byte flag
-    /// at offset 60 is cleared. vq and vt depend on zero meaning "not allocated".
+    /// at offset 60 is cleared. freeBlockList and setBlockName depend on zero meaning "not allocated".
     /// </summary>
-    internal unsafe static CLegendModule.BlockElem* vu(CLegendModule.BlockElem* element)
+    internal unsafe static CLegendModule.BlockElem* initBlockElem(CLegendModule.BlockElem* element)
     {
         *(sbyte*)((nint)element + 60) = 0;
         *(double*)((nint)element + 24) = 0.0;
@@ -1196,7 +1196,7 @@ internal partial class Module1
     /// <summary>
     /// Creates the module object: its host handle is kept at offset 4.
     /// </summary>
-    internal unsafe static MyDrxModule* un(int hModule)
+    internal unsafe static MyDrxModule* createModule(int hModule)
     {
         MyDrxModule* module = (MyDrxModule*)@new(8);
         *(int*)((nint)module + 4) = hModule;
@@ -1206,36 +1206,36 @@ internal partial class Module1
     /// <summary>
     /// The module's init: registers its commands with the host's command stack.
     /// </summary>
-    internal unsafe static void ug(MyDrxModule* module)
+    internal unsafe static void initApp(MyDrxModule* module)
     {
-        vw("CLEANER", &uu);
-        vw("LEGENDOPTIONS", &uv);
-        vw("LEGEND", &uw);
-        vw("SCHEMA", &uz);
-        vw("NUMBERING", &va);
-        vw("SIMPLELIGHT", &vb);
+        registerCommand("CLEANER", &cmdCleaner);
+        registerCommand("LEGENDOPTIONS", &cmdLegendOptions);
+        registerCommand("LEGEND", &cmdLegend);
+        registerCommand("SCHEMA", &cmdSchema);
+        registerCommand("NUMBERING", &cmdNumbering);
+        registerCommand("SIMPLELIGHT", &cmdSimpleLight);
     }
 
     /// <summary>
     /// The host's command stack: a counter at offset 4 and 16-byte entries at offset 8, each the
     /// slot of the command's name followed by its function.
     /// </summary>
-    internal unsafe static bn* vx()
+    internal unsafe static bn* commandStack()
     {
         int stack;
         return (bn*)(uint)*(int*)odedRegCmds((bm*)&stack);
     }
 
-    internal unsafe static void vw(string name, delegate*<OdEdCommandContext*, void> function)
+    internal unsafe static void registerCommand(string name, delegate*<OdEdCommandContext*, void> function)
     {
-        bn* stack = vx();
-        nint entry = (nint)um(stack) + ul(stack) * 16;
+        bn* stack = commandStack();
+        nint entry = (nint)getData(stack) + getCount(stack) * 16;
         fixed (char* text = name)
         {
             acutNewString(text, (char**)entry);
         }
         *(nint*)(entry + 8) = (nint)function;
-        uj(stack);
+        incrementCount(stack);
     }
 
     /// <summary>
@@ -1243,11 +1243,11 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void unloadObroTiaCAD()
     {
-        bn* stack = vx();
-        while (ul(stack) > 0)
+        bn* stack = commandStack();
+        while (getCount(stack) > 0)
         {
-            uk(stack);
-            delete((void*)(uint)*(int*)((nint)um(stack) + ul(stack) * 16));
+            decrementCount(stack);
+            delete((void*)(uint)*(int*)((nint)getData(stack) + getCount(stack) * 16));
         }
     }
 
@@ -1264,7 +1264,7 @@ internal partial class Module1
     /// sets every z to 0, 128 sets the styles' font to simplex.shx, 256 sets DWGCODEPAGE to
     /// ANSI_1250; from bit 9 up, the colour number 1..8 (0 changes no colour).
     /// </summary>
-    internal unsafe static void wc()
+    internal unsafe static void cleanDrawing()
     {
         int option = InterOp.GetCleanerOption();
         if (option == -1)
@@ -1286,7 +1286,7 @@ internal partial class Module1
             a.ca name;
             sds_ssname((int*)&selection, i, (int*)&name);
             sds_resbuf* chain = sds_entget((int*)&name);
-            string type = wd(chain, 0);
+            string type = groupString(chain, 0);
             if ((option & 1) != 0 && type == "DIMENSION")
             {
                 sds_entdel((int*)&name);
@@ -1302,9 +1302,9 @@ internal partial class Module1
                     {
                         if ((option & 4) != 0 && new string((char*)(uint)rb->rstring) == "0")
                         {
-                            we(rb, "zerowa");
+                            setResbufString(rb, "zerowa");
                         }
-                        wf(rb, option);
+                        prefixLayer(rb, option);
                     }
                     else if (rb->restype == 62)
                     {
@@ -1340,8 +1340,8 @@ internal partial class Module1
         {
             sds_ssfree((int*)&selection);
         }
-        wg("LAYER", 2, option, 2, null);
-        wg("STYLE", 3, option, 128, "simplex.shx");
+        updateTable("LAYER", 2, option, 2, null);
+        updateTable("STYLE", 3, option, 128, "simplex.shx");
         sds_resbuf value = default(sds_resbuf);
         if ((option & 32) != 0)
         {
@@ -1355,19 +1355,19 @@ internal partial class Module1
         if ((option & 256) != 0)
         {
             value.restype = RTSTR;
-            we(&value, "ANSI_1250");
+            setResbufString(&value, "ANSI_1250");
             fixed (char* variable = "DWGCODEPAGE")
             {
                 sds_setvar(variable, &value);
             }
-            vc((CString_ads_u_val*)&value.rstring);
+            freeString((CString_ads_u_val*)&value.rstring);
         }
     }
 
     /// <summary>
     /// The string of the first resbuf with group code code in the chain, or null.
     /// </summary>
-    internal unsafe static string wd(sds_resbuf* chain, int code)
+    internal unsafe static string groupString(sds_resbuf* chain, int code)
     {
         for (sds_resbuf* rb = chain; rb != null; rb = (sds_resbuf*)(uint)rb->rbnext)
         {
@@ -1382,7 +1382,7 @@ internal partial class Module1
     /// <summary>
     /// Replaces a resbuf's string with its own copy of text.
     /// </summary>
-    internal unsafe static void we(sds_resbuf* rb, string text)
+    internal unsafe static void setResbufString(sds_resbuf* rb, string text)
     {
         fixed (char* copy = text)
         {
@@ -1393,12 +1393,12 @@ internal partial class Module1
     /// <summary>
     /// With option 2, a layer name gets the prefix "arch_" unless it has it already.
     /// </summary>
-    internal unsafe static void wf(sds_resbuf* rb, int option)
+    internal unsafe static void prefixLayer(sds_resbuf* rb, int option)
     {
         string layer = new string((char*)(uint)rb->rstring);
         if ((option & 2) != 0 && !layer.StartsWith("arch_"))
         {
-            we(rb, "arch_" + layer);
+            setResbufString(rb, "arch_" + layer);
         }
     }
 
@@ -1406,7 +1406,7 @@ internal partial class Module1
     /// Goes through a table's records: with the option bit set, the group code's string is
     /// prefixed (a layer name, text null) or replaced by text.
     /// </summary>
-    internal unsafe static void wg(string table, int code, int option, int bit, string text)
+    internal unsafe static void updateTable(string table, int code, int option, int bit, string text)
     {
         if ((option & bit) == 0)
         {
@@ -1420,7 +1420,7 @@ internal partial class Module1
                 {
                     if (rb->restype == code)
                     {
-                        if (text == null) wf(rb, option); else we(rb, text);
+                        if (text == null) prefixLayer(rb, option); else setResbufString(rb, text);
                     }
                 }
                 sds_entmod(chain);
@@ -1434,18 +1434,18 @@ internal partial class Module1
     /// one row per block that the kept options put in the legend: the block and its text beside
     /// it, each row under the one before.
     /// </summary>
-    internal unsafe static void vv()
+    internal unsafe static void drawLegend()
     {
         CLegendModule.BlockElem* head = null;
         CLegendModule.BlockElem* tail = null;
-        foreach (string block in wi())
+        foreach (string block in blockNames())
         {
-            CLegendModule.BlockElem* node = vu((CLegendModule.BlockElem*)@new(64));
+            CLegendModule.BlockElem* node = initBlockElem((CLegendModule.BlockElem*)@new(64));
             string text;
             *(sbyte*)((nint)node + 60) = (sbyte)(InterOp.GetLegendText(block, out text) ? 1 : 0);
             fixed (char* name = block, legendText = text)
             {
-                vt(node, name);
+                setBlockName(node, name);
                 acutUpdString(legendText, (char**)((nint)node + 4));
             }
             if (tail == null) head = node; else *(int*)((nint)tail + 56) = (int)node;
@@ -1473,24 +1473,24 @@ internal partial class Module1
                 blockPoint[1] = y;
                 textPoint[0] = point[0] + 20.0;
                 textPoint[1] = y;
-                wh("INSERT", new string((char*)(uint)*(int*)node), new[] { blockPoint[0], blockPoint[1], 0.0 }, 1.0, 1.0, 0.0);
-                wh("TEXT", new[] { textPoint[0], textPoint[1], 0.0 }, 2.5, 0.0, new string((char*)(uint)*(int*)((nint)node + 4)));
+                runCommand("INSERT", new string((char*)(uint)*(int*)node), new[] { blockPoint[0], blockPoint[1], 0.0 }, 1.0, 1.0, 0.0);
+                runCommand("TEXT", new[] { textPoint[0], textPoint[1], 0.0 }, 2.5, 0.0, new string((char*)(uint)*(int*)((nint)node + 4)));
                 y -= 10.0;
             }
         }
-        vq(head);
+        freeBlockList(head);
     }
 
-    internal unsafe static void uz(OdEdCommandContext* pCmdCtx)
+    internal unsafe static void cmdSchema(OdEdCommandContext* pCmdCtx)
     {
-        vg();
+        insertSchemaSymbol();
     }
 
     /// <summary>
     /// SCHEMA: the schema library from the module's own directory; on Wstaw, the chosen symbol's
     /// drawing is inserted, as a block named after its file, at the point the user gives.
     /// </summary>
-    internal unsafe static void vg()
+    internal unsafe static void insertSchemaSymbol()
     {
         string directory = System.IO.Path.GetDirectoryName(typeof(Module1).Assembly.Location) + "/";
         EvraRo.ObroTiaCADDataBase database = new EvraRo.ObroTiaCADDataBase();
@@ -1508,12 +1508,12 @@ internal partial class Module1
                 return;
             }
         }
-        wh("INSERT", System.IO.Path.GetFileNameWithoutExtension(fileName) + "=" + fileName, new[] { point[0], point[1], point[2] }, 1.0, 1.0, 0.0);
+        runCommand("INSERT", System.IO.Path.GetFileNameWithoutExtension(fileName) + "=" + fileName, new[] { point[0], point[1], point[2] }, 1.0, 1.0, 0.0);
     }
 
-    internal unsafe static void va(OdEdCommandContext* pCmdCtx)
+    internal unsafe static void cmdNumbering(OdEdCommandContext* pCmdCtx)
     {
-        vh();
+        numberCircuits();
     }
 
     /// <summary>
@@ -1521,11 +1521,11 @@ internal partial class Module1
     /// (blocks with an OBWOD attribute) fill NumberingDialog; on OK each element the user then
     /// picks gets the chosen switchboard and circuit in its ROZDZIELNIA and OBWOD attributes.
     /// </summary>
-    internal unsafe static void vh()
+    internal unsafe static void numberCircuits()
     {
         using (EvraRo.NumberingDialog dialog = new EvraRo.NumberingDialog())
         {
-            foreach (var insert in vo())
+            foreach (var insert in blockInserts())
             {
                 string value;
                 fixed (char* board = insert.Value.TryGetValue("ROZDZIELNIA", out value) ? value : null,
@@ -1548,16 +1548,16 @@ internal partial class Module1
             {
                 while (sds_entsel(prompt, (int*)&name, point) == RTNORM)
                 {
-                    vk(&name, "ROZDZIELNIA", main);
-                    vk(&name, "OBWOD", sub);
+                    setAttribute(&name, "ROZDZIELNIA", main);
+                    setAttribute(&name, "OBWOD", sub);
                 }
             }
         }
     }
 
-    internal unsafe static void vb(OdEdCommandContext* pCmdCtx)
+    internal unsafe static void cmdSimpleLight(OdEdCommandContext* pCmdCtx)
     {
-        vi();
+        estimateLighting();
     }
 
     /// <summary>
@@ -1565,7 +1565,7 @@ internal partial class Module1
     /// luminaires (blocks with a STRUMIEN attribute, the luminous flux) and n, k from USERR1 and
     /// USERR2 make the estimate that SimpleLightDialog shows.
     /// </summary>
-    internal unsafe static void vi()
+    internal unsafe static void estimateLighting()
     {
         using (EvraRo.SimpleLightDialog dialog = new EvraRo.SimpleLightDialog())
         {
@@ -1585,7 +1585,7 @@ internal partial class Module1
                 area += corners[i][0] * next[1] - next[0] * corners[i][1];
             }
             area = Math.Abs(area) / 2.0;
-            foreach (var insert in vo())
+            foreach (var insert in blockInserts())
             {
                 string value;
                 double flux;
@@ -1595,7 +1595,7 @@ internal partial class Module1
                     dialog.Add(insert.Key, flux, area);
                 }
             }
-            dialog.SetUp(vl("USERR1"), vl("USERR2"));
+            dialog.SetUp(realVariable("USERR1"), realVariable("USERR2"));
             InterOp.ShowSimpleLight(dialog);
         }
     }
@@ -1603,7 +1603,7 @@ internal partial class Module1
     /// <summary>
     /// A real system variable's value; 0 when it is not set.
     /// </summary>
-    internal unsafe static double vl(string variable)
+    internal unsafe static double realVariable(string variable)
     {
         sds_resbuf value = default(sds_resbuf);
         fixed (char* name = variable)
@@ -1615,16 +1615,16 @@ internal partial class Module1
     /// <summary>
     /// The drawing's INSERT entities, each its block name with its attributes.
     /// </summary>
-    internal unsafe static List<KeyValuePair<string, Dictionary<string, string>>> vo()
+    internal unsafe static List<KeyValuePair<string, Dictionary<string, string>>> blockInserts()
     {
         var inserts = new List<KeyValuePair<string, Dictionary<string, string>>>();
         a.ca name;
         for (int found = sds_entnext(null, (int*)&name); found == RTNORM; found = sds_entnext((int*)&name, (int*)&name))
         {
             sds_resbuf* chain = sds_entget((int*)&name);
-            if (wd(chain, 0) == "INSERT")
+            if (groupString(chain, 0) == "INSERT")
             {
-                inserts.Add(new KeyValuePair<string, Dictionary<string, string>>(wd(chain, 2), vj(&name)));
+                inserts.Add(new KeyValuePair<string, Dictionary<string, string>>(groupString(chain, 2), blockAttributes(&name)));
             }
             sds_relrb(chain);
         }
@@ -1634,42 +1634,42 @@ internal partial class Module1
     /// <summary>
     /// The attributes after an INSERT up to its SEQEND, each tag (2) with its value (1).
     /// </summary>
-    internal unsafe static Dictionary<string, string> vj(a.ca* insert)
+    internal unsafe static Dictionary<string, string> blockAttributes(a.ca* insert)
     {
         var attributes = new Dictionary<string, string>();
         a.ca name = *insert;
         bool seqend = false;
         CString_ads_u_val tag;
         CString_ads_u_val value;
-        vd(&tag);
-        vd(&value);
+        initString(&tag);
+        initString(&value);
         while (!seqend && sds_entnext((int*)&name, (int*)&name) == RTNORM)
         {
-            if (uy(&name, 2, &tag, &seqend) && ux(&name, 1, &value, &seqend))
+            if (getEntityValue(&name, 2, &tag, &seqend) && getEntityString(&name, 1, &value, &seqend))
             {
-                attributes[new string(vf(&tag))] = new string(vf(&value));
+                attributes[new string(getString(&tag))] = new string(getString(&value));
             }
         }
-        vc(&tag);
-        vc(&value);
+        freeString(&tag);
+        freeString(&value);
         return attributes;
     }
 
     /// <summary>
     /// Sets the value (1) of the INSERT's attribute with that tag.
     /// </summary>
-    internal unsafe static void vk(a.ca* insert, string tag, string text)
+    internal unsafe static void setAttribute(a.ca* insert, string tag, string text)
     {
         a.ca name = *insert;
         for (bool more = true; more && sds_entnext((int*)&name, (int*)&name) == RTNORM; )
         {
             sds_resbuf* chain = sds_entget((int*)&name);
-            more = wd(chain, 0) == "ATTRIB";
-            if (more && wd(chain, 2) == tag)
+            more = groupString(chain, 0) == "ATTRIB";
+            if (more && groupString(chain, 2) == tag)
             {
                 for (sds_resbuf* rb = chain; rb != null; rb = (sds_resbuf*)(uint)rb->rbnext)
                 {
-                    if (rb->restype == 1) we(rb, text);
+                    if (rb->restype == 1) setResbufString(rb, text);
                 }
                 sds_entmod(chain);
             }
@@ -1680,14 +1680,14 @@ internal partial class Module1
     /// <summary>
     /// The names of the drawing's blocks, from its BLOCK records.
     /// </summary>
-    internal unsafe static List<string> wi()
+    internal unsafe static List<string> blockNames()
     {
         var blocks = new List<string>();
         fixed (char* table = "BLOCK")
         {
             for (sds_resbuf* chain = sds_tblnext(table, 1); chain != null; chain = sds_tblnext(table, 0))
             {
-                blocks.Add(wd(chain, 2));
+                blocks.Add(groupString(chain, 2));
                 sds_relrb(chain);
             }
         }
@@ -1698,7 +1698,7 @@ internal partial class Module1
     /// Runs a host command through sds_command: each string argument goes as RTSTR, a point
     /// (three doubles) as RTPOINT, a number as RTREAL.
     /// </summary>
-    internal unsafe static int wh(params object[] args)
+    internal unsafe static int runCommand(params object[] args)
     {
         sds_resbuf* head = null;
         sds_resbuf* tail = null;
@@ -1708,7 +1708,7 @@ internal partial class Module1
             if (arg is string text)
             {
                 rb->restype = RTSTR;
-                we(rb, text);
+                setResbufString(rb, text);
             }
             else if (arg is double[] point)
             {
@@ -1733,12 +1733,12 @@ internal partial class Module1
     /// whether the entity is a SEQEND.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool uy(sds_resbuf* chain, int attrib, CString_ads_u_val* newValue, bool* seqend)
+    internal unsafe static bool getEntityValue(sds_resbuf* chain, int attrib, CString_ads_u_val* newValue, bool* seqend)
     {
-        sds_resbuf* found = vy(chain, attrib, seqend);
+        sds_resbuf* found = findGroup(chain, attrib, seqend);
         if (found != null)
         {
-            ve(newValue, (char*)(uint)found->rstring, false);
+            setString(newValue, (char*)(uint)found->rstring, false);
         }
         return found != null;
     }
@@ -1747,9 +1747,9 @@ internal partial class Module1
     /// As above, for a plain value: the resbuf's whole value is copied.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool uy(sds_resbuf* chain, int attrib, CSimple_ads_u_val* newValue, bool* seqend)
+    internal unsafe static bool getEntityValue(sds_resbuf* chain, int attrib, CSimple_ads_u_val* newValue, bool* seqend)
     {
-        sds_resbuf* found = vy(chain, attrib, seqend);
+        sds_resbuf* found = findGroup(chain, attrib, seqend);
         if (found != null)
         {
             *newValue = *(CSimple_ads_u_val*)&found->rreal;
@@ -1758,12 +1758,12 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool ux(sds_resbuf* chain, int attrib, CString_ads_u_val* newValue, bool* seqend)
+    internal unsafe static bool getEntityString(sds_resbuf* chain, int attrib, CString_ads_u_val* newValue, bool* seqend)
     {
-        return uy(chain, attrib, newValue, seqend);
+        return getEntityValue(chain, attrib, newValue, seqend);
     }
 
-    internal unsafe static sds_resbuf* vy(sds_resbuf* chain, int attrib, bool* seqend)
+    internal unsafe static sds_resbuf* findGroup(sds_resbuf* chain, int attrib, bool* seqend)
     {
         sds_resbuf* found = null;
         *seqend = false;

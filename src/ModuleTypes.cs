@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-/// <summary>The module object that un creates and the host initialises, unloads and releases.</summary>
+/// <summary>The module object that createModule creates and the host initialises, unloads and releases.</summary>
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 internal struct MyDrxModule { }
 

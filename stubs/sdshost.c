@@ -72,7 +72,7 @@ void delete(void *p)
     free_lists[c] = block;
 }
 
-/* The object release that the module's ui calls. */
+/* The object release that the module's releaseModule calls. */
 void wy(void *object) { delete(object); }
 
 static uintptr_t cookie;

@@ -64,13 +64,13 @@ public unsafe class ModuleTests
             Assert.Equal(77, slots[1]);
 
             var value = (CString_ads_u_val*)slots;
-            Module1.ve(value, first, false);
-            Assert.Equal("pierwszy", new string(Module1.vf(value)));
-            Module1.vc(value);
+            Module1.setString(value, first, false);
+            Assert.Equal("pierwszy", new string(Module1.getString(value)));
+            Module1.freeString(value);
             Assert.Equal(0, slots[0]);
-            Module1.vc(value);
+            Module1.freeString(value);
             slots[0] = 12345;
-            Assert.Equal(0, *(int*)Module1.vd(value));
+            Assert.Equal(0, *(int*)Module1.initString(value));
         }
         Module1.delete(slots);
     }
@@ -89,18 +89,18 @@ public unsafe class ModuleTests
         var value = (CString_ads_u_val*)&slot;
         bool isSeqend = true;
 
-        Assert.True(Module1.uy(&attrib, 2, value, &isSeqend));
-        Assert.Equal("STRUMIEN", new string(Module1.vf(value)));
+        Assert.True(Module1.getEntityValue(&attrib, 2, value, &isSeqend));
+        Assert.Equal("STRUMIEN", new string(Module1.getString(value)));
         Assert.False(isSeqend);
-        Assert.True(Module1.ux(&attrib, 1, value, &isSeqend));
-        Assert.Equal("3350", new string(Module1.vf(value)));
+        Assert.True(Module1.getEntityString(&attrib, 1, value, &isSeqend));
+        Assert.Equal("3350", new string(Module1.getString(value)));
         CSimple_ads_u_val height;
-        Assert.True(Module1.uy(&attrib, 40, &height, &isSeqend));
+        Assert.True(Module1.getEntityValue(&attrib, 40, &height, &isSeqend));
         Assert.Equal(2.5, *(double*)&height);
 
-        Assert.False(Module1.uy(&seqend, 2, value, &isSeqend));
+        Assert.False(Module1.getEntityValue(&seqend, 2, value, &isSeqend));
         Assert.True(isSeqend);
-        Assert.Equal("3350", new string(Module1.vf(value)));
-        Module1.vc(value);
+        Assert.Equal("3350", new string(Module1.getString(value)));
+        Module1.freeString(value);
     }
 }

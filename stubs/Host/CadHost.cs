@@ -26,13 +26,13 @@ internal unsafe class CadHost
         int major, minor, majorBuild, minorBuild;
         Module1.odrxGetAPIVersion(&major, &minor, &majorBuild, &minorBuild);
         Version = major + "." + minor + "." + majorBuild + "." + minorBuild;
-        Module1.ug(module);
+        Module1.initApp(module);
     }
 
     /// <summary>The names of the registered commands, in the order they were registered.</summary>
     public string[] Commands()
     {
-        int* stack = (int*)Module1.vx();
+        int* stack = (int*)Module1.commandStack();
         var names = new string[stack[1]];
         for (int i = 0; i < names.Length; i++)
         {
@@ -49,7 +49,7 @@ internal unsafe class CadHost
         {
             return false;
         }
-        int* stack = (int*)Module1.vx();
+        int* stack = (int*)Module1.commandStack();
         var function = (delegate*<OdEdCommandContext*, void>)*(nint*)((nint)(uint)stack[2] + index * 16 + 8);
         function(null);
         return true;
@@ -58,8 +58,8 @@ internal unsafe class CadHost
     /// <summary>Runs the module's unload, then releases it.</summary>
     public void Unload()
     {
-        Module1.uf(module);
-        Module1.ui((OdRxModule*)module);
+        Module1.unloadApp(module);
+        Module1.releaseModule((OdRxModule*)module);
     }
 
     /// <summary>A line of the user's input; null at its end.</summary>
