@@ -14,7 +14,7 @@ using b;
 internal partial class Module1
 {
     [FixedAddressValueType]
-    internal static int dg;
+    internal static int domainUninitialized;
 
     [FixedAddressValueType]
     internal static Progress.State dj;
@@ -26,7 +26,7 @@ internal partial class Module1
     internal static Progress.State dp;
 
     [FixedAddressValueType]
-    internal static int dr;
+    internal static int domainInitialized;
 
     [FixedAddressValueType]
     internal static Progress.State dv;
@@ -84,7 +84,7 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     public static extern void wl(Exception p0, Exception p1);
 
-    public static void wm(EventHandler p0)
+    public static void RegisterModuleUninitializer(EventHandler p0)
     {
         AppDomain.CurrentDomain.DomainUnload += p0;
         AppDomain.CurrentDomain.ProcessExit += p0;
@@ -561,7 +561,7 @@ internal partial class Module1
     public unsafe static extern HINSTANCE__* ShellExecuteW(HWND__* p0, char* p1, char* p2, char* p3, char* p4, int p5);
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool sk()
+    internal static bool IsOutsideDllMain()
     {
         // A reason of uint.MaxValue means DllMain has not recorded a reason yet. Reasons 0 and 1
         // (process detach and attach) make this return false.
@@ -576,28 +576,28 @@ internal partial class Module1
         return __native_dllmain_reason != 1 && __native_dllmain_reason != 0;
     }
 
-    internal unsafe static int sl(void* cookie)
+    internal unsafe static int DoNothing(void* cookie)
     {
         GC.KeepAlive(int.MaxValue);
         return 0;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool so()
+    internal static bool NeedsInitialization()
     {
         // True when one of the two startup paths is available and has not yet completed; the
         // second path also requires that native startup is still uninitialized.
-        return (sm() && !ec) || (sn() && !ee && __native_startup_state == __enative_startup_state.uninitialized);
+        return (HasPerProcess() && !initializedPerProcess) || (HasNative() && !initializedNative && __native_startup_state == __enative_startup_state.uninitialized);
     }
 
-    internal static void sq()
+    internal static void ResetDomainInitialized()
     {
-        dr = 0;
+        domainInitialized = 0;
     }
 
-    internal static void sr()
+    internal static void ResetDomainUninitialized()
     {
-        dg = 0;
+        domainUninitialized = 0;
     }
 
     internal static void ss()
@@ -625,67 +625,68 @@ internal partial class Module1
         dj = default(Progress.State);
     }
 
-    internal unsafe static void sy(LanguageSupport* languageSupport)
+    internal unsafe static void InitializeDefaultAppDomain(LanguageSupport* languageSupport)
     {
-        to((f*)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-        sp();
+        SetSlotTarget((f*)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        InitializePerProcess();
     }
 
     [DebuggerStepThrough]
-    internal unsafe static void tc(LanguageSupport* languageSupport)
+    internal unsafe static void InitializeUninitializer(LanguageSupport* languageSupport)
     {
-        to((f*)languageSupport, "The C++ module failed to load during registration for the unload events.\n");
-        wm(th);
+        SetSlotTarget((f*)languageSupport, "The C++ module failed to load during registration for the unload events.\n");
+        RegisterModuleUninitializer(OnDomainUnload);
     }
 
-    internal static void te()
+    internal static void UninitializeAppDomain()
     {
         _app_exit_callback();
     }
 
-    internal unsafe static int tf(void* cookie)
+    internal unsafe static int UninitializeDefaultDomain(void* cookie)
     {
         _exit_callback();
-        ec = false;
-        if (ei)
+        initializedPerProcess = false;
+        if (initializedNativeFromConstructor)
         {
             _cexit();
             __native_startup_state = __enative_startup_state.uninitialized;
-            ei = false;
+            initializedNativeFromConstructor = false;
         }
-        ee = false;
+        initializedNative = false;
         return 0;
     }
 
     [PrePrepareMethod]
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-    internal static void th(object source, EventArgs arguments)
+    internal static void OnDomainUnload(object source, EventArgs arguments)
     {
-        // This runs only once per module: the exchange on dg lets only the first caller in, and
-        // only when dr is non-zero. Domain-wide exit work (tg) runs only when the decrement of ef
-        // reaches zero, meaning this was the last domain.
-        if (dr != 0 && Interlocked.Exchange(ref dg, 1) == 0)
+        // This runs only once per module: the exchange on domainUninitialized lets only the first
+        // caller in, and only when domainInitialized is non-zero. Domain-wide exit work
+        // (UninitializeProcess) runs only when the decrement of domainCount reaches zero, meaning
+        // this was the last domain.
+        if (domainInitialized != 0 && Interlocked.Exchange(ref domainUninitialized, 1) == 0)
         {
-            bool lastDomain = Interlocked.Decrement(ref ef) == 0;
+            bool lastDomain = Interlocked.Decrement(ref domainCount) == 0;
             _app_exit_callback();
             if (lastDomain)
             {
-                tg();
+                UninitializeProcess();
             }
         }
     }
 
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     [DebuggerStepThrough]
-    internal unsafe static void ti(LanguageSupport* languageSupport, Exception innerException)
+    internal unsafe static void Cleanup(LanguageSupport* languageSupport, Exception innerException)
     {
         try
         {
-            bool lastDomain = Interlocked.Decrement(ref ef) == 0;
-            te();
+            bool lastDomain = Interlocked.Decrement(ref domainCount) == 0;
+            UninitializeAppDomain();
             if (lastDomain)
             {
-                tg();
+                UninitializeProcess();
             }
         }
         catch (Exception ex)
@@ -702,15 +703,15 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-    internal unsafe static void tj(LanguageSupport* languageSupport)
+    internal unsafe static void Initialize(LanguageSupport* languageSupport)
     {
-        // The flag records whether ef was incremented, so that the failure paths undo it through
-        // ti only when it was.
+        // The flag records whether domainCount was incremented, so that the failure paths undo it
+        // through Cleanup only when it was.
         bool incremented = false;
         RuntimeHelpers.PrepareConstrainedRegions();
         try
         {
-            to((f*)languageSupport, "The C++ module failed to load.\n");
+            SetSlotTarget((f*)languageSupport, "The C++ module failed to load.\n");
             RuntimeHelpers.PrepareConstrainedRegions();
             // The increment sits in an empty try's finally inside a constrained region, so it runs
             // and the flag is set together, without interruption by an asynchronous exception.
@@ -719,55 +720,55 @@ internal partial class Module1
             }
             finally
             {
-                Interlocked.Increment(ref ef);
+                Interlocked.Increment(ref domainCount);
                 incremented = true;
             }
-            td(languageSupport);
+            RunInitializers(languageSupport);
         }
         catch (Exception ex)
         {
             if (incremented)
             {
-                ti(languageSupport, ex);
+                Cleanup(languageSupport, ex);
             }
             // After any needed cleanup, the failure is reported with whatever message was stored
             // most recently, which names the step that failed.
-            wj(tp((f*)languageSupport), ex);
+            wj(GetSlotTarget((f*)languageSupport), ex);
         }
         catch
         {
             if (incremented)
             {
-                ti(languageSupport, null);
+                Cleanup(languageSupport, null);
             }
-            wj(tp((f*)languageSupport), null);
+            wj(GetSlotTarget((f*)languageSupport), null);
         }
     }
 
-    internal unsafe static LanguageSupport* tk(LanguageSupport* languageSupport)
+    internal unsafe static LanguageSupport* NewLanguageSupport(LanguageSupport* languageSupport)
     {
-        tm((f*)languageSupport);
+        NewHandleSlot((f*)languageSupport);
         return languageSupport;
     }
 
-    internal unsafe static void tl(LanguageSupport* languageSupport)
+    internal unsafe static void FreeLanguageSupport(LanguageSupport* languageSupport)
     {
-        tn((f*)languageSupport);
+        FreeHandleSlot((f*)languageSupport);
     }
 
     [DebuggerStepThrough]
-    internal unsafe static f* tm(f* slot)
+    internal unsafe static f* NewHandleSlot(f* slot)
     {
-        // Reserves a GC handle with no target and stores its integer value in the native slot. to,
-        // tp and tn later rebuild the handle from that value, so the slot must not change in
-        // between.
+        // Reserves a GC handle with no target and stores its integer value in the native slot.
+        // SetSlotTarget, GetSlotTarget and FreeHandleSlot later rebuild the handle from that value,
+        // so the slot must not change in between.
         GCHandle handle = GCHandle.Alloc(null);
         *(int*)slot = GCHandle.ToIntPtr(handle).ToInt32();
         return slot;
     }
 
     [DebuggerStepThrough]
-    internal unsafe static void tn(f* slot)
+    internal unsafe static void FreeHandleSlot(f* slot)
     {
         // The handle is freed and the slot zeroed, so the slot can no longer reach a freed handle.
         nint value = new IntPtr(*(int*)slot);
@@ -777,39 +778,39 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal unsafe static f* to(f* slot, string t)
+    internal unsafe static f* SetSlotTarget(f* slot, string t)
     {
         nint value = new IntPtr(*(int*)slot);
         GCHandle handle = (GCHandle)value;
-        // The message is stored before the step it describes runs, so if that step throws, tj can
-        // report it through tp.
+        // The message is stored before the step it describes runs, so if that step throws,
+        // Initialize can report it through GetSlotTarget.
         handle.Target = t;
         return slot;
     }
 
-    internal unsafe static string tp(f* slot)
+    internal unsafe static string GetSlotTarget(f* slot)
     {
         nint value = new IntPtr(*(int*)slot);
         GCHandle handle = (GCHandle)value;
         return (string)handle.Target;
     }
 
-    internal unsafe static void tt()
+    internal unsafe static void RegisterExitFunction()
     {
-        _atexit_m_appdomain(&tu);
+        _atexit_m_appdomain(&ExitFunction);
     }
 
     [DebuggerStepThrough]
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool tx()
+    internal static bool EnsureExitLock()
     {
-        // tr is attempted only when ts is not already true, and the result is read again
-        // afterwards.
-        if (!ts())
+        // InitializeExitLock is attempted only when IsExitLockReady is not already true, and the
+        // result is read again afterwards.
+        if (!IsExitLockReady())
         {
-            tr();
+            InitializeExitLock();
         }
-        return ts();
+        return IsExitLockReady();
     }
 
     [DebuggerStepThrough]
@@ -817,15 +818,15 @@ internal partial class Module1
     {
         bool expected = true;
         int result = 0;
-        if (tx() == expected)
+        if (EnsureExitLock() == expected)
         {
             // 128 bytes give 32 four-byte function-pointer slots, which matches the list size of
             // 32 set below. Begin and end start equal, meaning the list is empty, and the pointer
             // is stored encoded.
             IntPtr memory = Marshal.AllocHGlobal(128);
-            ep = (delegate*<void>*)_encode_pointer(memory.ToPointer());
-            eq = ep;
-            eo = 32u;
+            __onexitbegin_m = (delegate*<void>*)_encode_pointer(memory.ToPointer());
+            __onexitend_m = __onexitbegin_m;
+            __exit_list_size = 32u;
             result = 1;
         }
         return result;
@@ -835,10 +836,11 @@ internal partial class Module1
     internal unsafe static int _initatexit_app_domain()
     {
         bool expected = true;
-        if (tx() == expected)
+        if (EnsureExitLock() == expected)
         {
             // Same layout as _initatexit_m: 128 bytes hold 32 pointer slots, and the list starts
-            // empty. Unlike _initatexit_m, this always returns 1, even when tx reports false.
+            // empty. Unlike _initatexit_m, this always returns 1, even when EnsureExitLock reports
+            // false.
             IntPtr memory = Marshal.AllocHGlobal(128);
             __onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(memory.ToPointer());
             __onexitend_app_domain = __onexitbegin_app_domain;
@@ -848,7 +850,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal unsafe static ValueType ua(j* slot)
+    internal unsafe static ValueType HandleFromSlot(j* slot)
     {
         // Zero means no handle was stored, and null is returned. Otherwise the stored value is
         // wrapped back into a GCHandle.
@@ -863,17 +865,17 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static ModuleHandle uc()
+    internal static ModuleHandle ThisModuleHandle()
     {
         return typeof(ThisModule).Module.ModuleHandle;
     }
 
     [DebuggerStepThrough]
-    internal unsafe static delegate*<void*> ud(delegate*<void*> methodToken)
+    internal unsafe static delegate*<void*> ResolveMethod(delegate*<void*> methodToken)
     {
         IntPtr functionPointer;
         RuntimeMethodHandle runtimeMethodHandle;
-        ModuleHandle moduleHandle = uc();
+        ModuleHandle moduleHandle = ThisModuleHandle();
         runtimeMethodHandle = moduleHandle.ResolveMethodHandle((int)methodToken);
         functionPointer = runtimeMethodHandle.GetFunctionPointer();
         return (delegate*<void*>)functionPointer.ToPointer();
@@ -893,12 +895,12 @@ internal partial class Module1
     {
         // The module object is created only on the first call; later calls return the same
         // instance. The caller's handle slot is zeroed only on that first call.
-        if (ij == null)
+        if (moduleObject == null)
         {
-            ij = (OdRxModule*)createModule(*(int*)hModule);
+            moduleObject = (OdRxModule*)createModule(*(int*)hModule);
             *(int*)hModule = 0;
         }
-        return ij;
+        return moduleObject;
     }
 
     /// <summary>
@@ -1188,9 +1190,9 @@ internal partial class Module1
     unsafe static Module1()
     {
         LanguageSupport languageSupport;
-        tk(&languageSupport);
-        tj(&languageSupport);
-        tl(&languageSupport);
+        NewLanguageSupport(&languageSupport);
+        Initialize(&languageSupport);
+        FreeLanguageSupport(&languageSupport);
     }
 
     /// <summary>

@@ -35,36 +35,36 @@ internal partial class Module1
     internal static uint __native_vcclrit_reason = uint.MaxValue;
     internal static __enative_startup_state __native_startup_state;
     // Per-process data initialised, native data initialised, native data initialised from the
-    // constructor; ef counts the domains that run this module.
-    internal static bool ec;
-    internal static bool ee;
-    internal static bool ei;
-    internal static int ef;
-    internal unsafe static void* ep;
-    internal unsafe static void* eq;
-    internal static uint eo;
-    internal unsafe static OdRxModule* ij;
+    // constructor; domainCount counts the domains that run this module.
+    internal static bool initializedPerProcess;
+    internal static bool initializedNative;
+    internal static bool initializedNativeFromConstructor;
+    internal static int domainCount;
+    internal unsafe static void* __onexitbegin_m;
+    internal unsafe static void* __onexitend_m;
+    internal static uint __exit_list_size;
+    internal unsafe static OdRxModule* moduleObject;
     private static bool exitLockReady;
 
     /// <summary>The module has per-process data (its module object).</summary>
-    internal static bool sm() => true;
+    internal static bool HasPerProcess() => true;
 
     /// <summary>The module has no native initialisers.</summary>
-    internal static bool sn() => false;
+    internal static bool HasNative() => false;
 
-    internal static void sp()
+    internal static void InitializePerProcess()
     {
-        if (so())
+        if (NeedsInitialization())
         {
-            ec = true;
+            initializedPerProcess = true;
         }
     }
 
-    internal unsafe static void td(LanguageSupport* languageSupport)
+    internal unsafe static void RunInitializers(LanguageSupport* languageSupport)
     {
-        sy(languageSupport);
-        sq();
-        sr();
+        InitializeDefaultAppDomain(languageSupport);
+        ResetDomainInitialized();
+        ResetDomainUninitialized();
         ss();
         st();
         su();
@@ -72,24 +72,24 @@ internal partial class Module1
         sw();
         _initatexit_m();
         _initatexit_app_domain();
-        tt();
-        tc(languageSupport);
-        dr = 1;
+        RegisterExitFunction();
+        InitializeUninitializer(languageSupport);
+        domainInitialized = 1;
     }
 
-    internal unsafe static void tg()
+    internal unsafe static void UninitializeProcess()
     {
-        tf(null);
+        UninitializeDefaultDomain(null);
     }
 
-    internal static void tr()
+    internal static void InitializeExitLock()
     {
         exitLockReady = true;
     }
 
-    internal static bool ts() => exitLockReady;
+    internal static bool IsExitLockReady() => exitLockReady;
 
-    internal static void tu()
+    internal static void ExitFunction()
     {
     }
 
@@ -115,9 +115,9 @@ internal partial class Module1
 
     internal unsafe static void _exit_callback()
     {
-        void* begin = ep, end = eq;
-        ep = null;
-        eq = null;
+        void* begin = __onexitbegin_m, end = __onexitend_m;
+        __onexitbegin_m = null;
+        __onexitend_m = null;
         RunExitList(begin, end);
     }
 

@@ -40,12 +40,12 @@ public unsafe class ModuleTests
         Assert.Equal(new[] { "CLEANER", "LEGENDOPTIONS", "LEGEND", "SCHEMA", "NUMBERING", "SIMPLELIGHT" }, Cad.Host.Commands());
         Assert.False(Cad.Host.Run("NOSUCHCOMMAND"));
         var unload = (EventHandler)typeof(AppDomain).GetField("DomainUnload", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AppDomain.CurrentDomain);
-        Assert.Contains(unload.GetInvocationList(), handler => handler.Method.Name == "th");
-        Assert.NotEqual(0, Module1.dr);
+        Assert.Contains(unload.GetInvocationList(), handler => handler.Method.Name == nameof(Module1.OnDomainUnload));
+        Assert.NotEqual(0, Module1.domainInitialized);
 
         Cad.Host.Unload();
         Assert.Empty(Cad.Host.Commands());
-        Module1.ij = null;
+        Module1.moduleObject = null;
         Cad.Host.Load();
         Assert.Equal(6, Cad.Host.Commands().Length);
     }
