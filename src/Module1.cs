@@ -9,7 +9,7 @@ using System.Runtime.InteropServices;
 using System.Runtime.Versioning;
 using System.Security;
 using System.Threading;
-using b;
+using CrtImplementationDetails;
 
 internal partial class Module1
 {
@@ -38,7 +38,7 @@ internal partial class Module1
     internal static uint __exit_list_size_app_domain;
 
     [FixedAddressValueType]
-    internal static j em;
+    internal static GCRootObject em;
 
     [FixedAddressValueType]
     internal unsafe static void* __onexitbegin_app_domain;
@@ -264,7 +264,7 @@ internal partial class Module1
     [DllImport("rx.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern bm* odedRegCmds(bm* p0);
+    public unsafe static extern OdEdCommandStackPtr* odedRegCmds(OdEdCommandStackPtr* p0);
 
     [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -341,43 +341,43 @@ internal partial class Module1
     [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern locale* xg(bv* p0, locale* p1, locale* p2);
+    public unsafe static extern locale* xg(wios* p0, locale* p1, locale* p2);
 
     [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern bw* xh(bw* p0, short p1);
+    public unsafe static extern wostream* xh(wostream* p0, short p1);
 
     [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern bx* xi(bx* p0, int p1);
+    public unsafe static extern wstringbuf* xi(wstringbuf* p0, int p1);
 
     [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern void xj(bx* p0, char* p1, int p2, int p3);
+    public unsafe static extern void xj(wstringbuf* p0, char* p1, int p2, int p3);
 
     [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern void xk(bx* p0);
+    public unsafe static extern void xk(wstringbuf* p0);
 
     [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U2)]
-    public unsafe static extern char xl(bv* p0);
+    public unsafe static extern char xl(wios* p0);
 
     [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern int xm(al* p0, char* p1, int p2);
+    public unsafe static extern int xm(wstreambuf* p0, char* p1, int p2);
 
     [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern ushort xn(al* p0, [MarshalAs(UnmanagedType.U2)] char p1);
+    public unsafe static extern ushort xn(wstreambuf* p0, [MarshalAs(UnmanagedType.U2)] char p1);
 
     [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -393,37 +393,37 @@ internal partial class Module1
     [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern void xq(bv* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2);
+    public unsafe static extern void xq(wios* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 
     [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern void xr(al* p0);
+    public unsafe static extern void xr(wstreambuf* p0);
 
     [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern void xt(bw* p0);
+    public unsafe static extern void xt(wostream* p0);
 
     [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern bw* xu(bw* p0);
+    public unsafe static extern wostream* xu(wostream* p0);
 
     [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern void xv(al* p0);
+    public unsafe static extern void xv(wstreambuf* p0);
 
     [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern bw* xw(bv* p0);
+    public unsafe static extern wostream* xw(wios* p0);
 
     [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern al* xx(bv* p0);
+    public unsafe static extern wstreambuf* xx(wios* p0);
 
     [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -473,7 +473,7 @@ internal partial class Module1
     [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern void yb(bx* p0);
+    public unsafe static extern void yb(wstringbuf* p0);
 
     [DllImport("s8criteria.tlb", EntryPoint = "_wcsicmp", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -548,12 +548,12 @@ internal partial class Module1
     [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern bw* xh(bw* p0, int p1);
+    public unsafe static extern wostream* xh(wostream* p0, int p1);
 
     [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern bw* xh(bw* p0, double p1);
+    public unsafe static extern wostream* xh(wostream* p0, double p1);
 
     [DllImport("Shell32.DLL", EntryPoint = "ShellExecuteW", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -627,14 +627,14 @@ internal partial class Module1
 
     internal unsafe static void InitializeDefaultAppDomain(LanguageSupport* languageSupport)
     {
-        SetSlotTarget((f*)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        SetSlotTarget((GCRootString*)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
         InitializePerProcess();
     }
 
     [DebuggerStepThrough]
     internal unsafe static void InitializeUninitializer(LanguageSupport* languageSupport)
     {
-        SetSlotTarget((f*)languageSupport, "The C++ module failed to load during registration for the unload events.\n");
+        SetSlotTarget((GCRootString*)languageSupport, "The C++ module failed to load during registration for the unload events.\n");
         RegisterModuleUninitializer(OnDomainUnload);
     }
 
@@ -711,7 +711,7 @@ internal partial class Module1
         RuntimeHelpers.PrepareConstrainedRegions();
         try
         {
-            SetSlotTarget((f*)languageSupport, "The C++ module failed to load.\n");
+            SetSlotTarget((GCRootString*)languageSupport, "The C++ module failed to load.\n");
             RuntimeHelpers.PrepareConstrainedRegions();
             // The increment sits in an empty try's finally inside a constrained region, so it runs
             // and the flag is set together, without interruption by an asynchronous exception.
@@ -733,7 +733,7 @@ internal partial class Module1
             }
             // After any needed cleanup, the failure is reported with whatever message was stored
             // most recently, which names the step that failed.
-            wj(GetSlotTarget((f*)languageSupport), ex);
+            wj(GetSlotTarget((GCRootString*)languageSupport), ex);
         }
         catch
         {
@@ -741,23 +741,23 @@ internal partial class Module1
             {
                 Cleanup(languageSupport, null);
             }
-            wj(GetSlotTarget((f*)languageSupport), null);
+            wj(GetSlotTarget((GCRootString*)languageSupport), null);
         }
     }
 
     internal unsafe static LanguageSupport* NewLanguageSupport(LanguageSupport* languageSupport)
     {
-        NewHandleSlot((f*)languageSupport);
+        NewHandleSlot((GCRootString*)languageSupport);
         return languageSupport;
     }
 
     internal unsafe static void FreeLanguageSupport(LanguageSupport* languageSupport)
     {
-        FreeHandleSlot((f*)languageSupport);
+        FreeHandleSlot((GCRootString*)languageSupport);
     }
 
     [DebuggerStepThrough]
-    internal unsafe static f* NewHandleSlot(f* slot)
+    internal unsafe static GCRootString* NewHandleSlot(GCRootString* slot)
     {
         // Reserves a GC handle with no target and stores its integer value in the native slot.
         // SetSlotTarget, GetSlotTarget and FreeHandleSlot later rebuild the handle from that value,
@@ -768,7 +768,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal unsafe static void FreeHandleSlot(f* slot)
+    internal unsafe static void FreeHandleSlot(GCRootString* slot)
     {
         // The handle is freed and the slot zeroed, so the slot can no longer reach a freed handle.
         nint value = new IntPtr(*(int*)slot);
@@ -778,7 +778,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal unsafe static f* SetSlotTarget(f* slot, string t)
+    internal unsafe static GCRootString* SetSlotTarget(GCRootString* slot, string t)
     {
         nint value = new IntPtr(*(int*)slot);
         GCHandle handle = (GCHandle)value;
@@ -788,7 +788,7 @@ internal partial class Module1
         return slot;
     }
 
-    internal unsafe static string GetSlotTarget(f* slot)
+    internal unsafe static string GetSlotTarget(GCRootString* slot)
     {
         nint value = new IntPtr(*(int*)slot);
         GCHandle handle = (GCHandle)value;
@@ -850,7 +850,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal unsafe static ValueType HandleFromSlot(j* slot)
+    internal unsafe static ValueType HandleFromSlot(GCRootObject* slot)
     {
         // Zero means no handle was stored, and null is returned. Otherwise the stored value is
         // wrapped back into a GCHandle.
@@ -917,17 +917,17 @@ internal partial class Module1
     /// <summary>
     /// Offset 4 holds the instance's counter. incrementCount and decrementCount adjust it without any locking.
     /// </summary>
-    internal unsafe static void incrementCount(bn* instance)
+    internal unsafe static void incrementCount(OdEdCommandStack* instance)
     {
         *(int*)((nint)instance + 4) = *(int*)((nint)instance + 4) + 1;
     }
 
-    internal unsafe static void decrementCount(bn* instance)
+    internal unsafe static void decrementCount(OdEdCommandStack* instance)
     {
         *(int*)((nint)instance + 4) = *(int*)((nint)instance + 4) + -1;
     }
 
-    internal unsafe static int getCount(bn* instance)
+    internal unsafe static int getCount(OdEdCommandStack* instance)
     {
         return *(int*)((nint)instance + 4);
     }
@@ -935,7 +935,7 @@ internal partial class Module1
     /// <summary>
     /// Offset 8 holds a pointer to the instance's data.
     /// </summary>
-    internal unsafe static void* getData(bn* instance)
+    internal unsafe static void* getData(OdEdCommandStack* instance)
     {
         return (void*)*(int*)((nint)instance + 8);
     }
@@ -1024,7 +1024,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool getEntityValue(a.ca* entname, int attrib, CString_ads_u_val* newValue, bool* seqend)
+    internal unsafe static bool getEntityValue(ads_name* entname, int attrib, CString_ads_u_val* newValue, bool* seqend)
     {
         // The resbuf chain from sds_entget is owned here and released after the lookup, whatever
         // the lookup returns.
@@ -1035,7 +1035,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool getEntityValue(a.ca* entname, int attrib, CSimple_ads_u_val* newValue, bool* seqend)
+    internal unsafe static bool getEntityValue(ads_name* entname, int attrib, CSimple_ads_u_val* newValue, bool* seqend)
     {
         sds_resbuf* val0 = sds_entget((int*)entname);
         bool result = getEntityValue(val0, attrib, newValue, seqend);
@@ -1044,7 +1044,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool getEntityString(a.ca* entname, int attrib, CString_ads_u_val* newValue, bool* seqend)
+    internal unsafe static bool getEntityString(ads_name* entname, int attrib, CString_ads_u_val* newValue, bool* seqend)
     {
         sds_resbuf* val0 = sds_entget((int*)entname);
         bool result = getEntityString(val0, attrib, newValue, seqend);
@@ -1222,15 +1222,15 @@ internal partial class Module1
     /// The host's command stack: a counter at offset 4 and 16-byte entries at offset 8, each the
     /// slot of the command's name followed by its function.
     /// </summary>
-    internal unsafe static bn* commandStack()
+    internal unsafe static OdEdCommandStack* commandStack()
     {
         int stack;
-        return (bn*)(uint)*(int*)odedRegCmds((bm*)&stack);
+        return (OdEdCommandStack*)(uint)*(int*)odedRegCmds((OdEdCommandStackPtr*)&stack);
     }
 
     internal unsafe static void registerCommand(string name, delegate*<OdEdCommandContext*, void> function)
     {
-        bn* stack = commandStack();
+        OdEdCommandStack* stack = commandStack();
         nint entry = (nint)getData(stack) + getCount(stack) * 16;
         fixed (char* text = name)
         {
@@ -1245,7 +1245,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void unloadObroTiaCAD()
     {
-        bn* stack = commandStack();
+        OdEdCommandStack* stack = commandStack();
         while (getCount(stack) > 0)
         {
             decrementCount(stack);
@@ -1274,7 +1274,7 @@ internal partial class Module1
             return;
         }
         int colour = option >> 9;
-        a.ca selection;
+        ads_name selection;
         int length = 0;
         fixed (char* all = "X")
         {
@@ -1285,7 +1285,7 @@ internal partial class Module1
         }
         for (int i = 0; i < length; i++)
         {
-            a.ca name;
+            ads_name name;
             sds_ssname((int*)&selection, i, (int*)&name);
             sds_resbuf* chain = sds_entget((int*)&name);
             string type = groupString(chain, 0);
@@ -1544,7 +1544,7 @@ internal partial class Module1
             string main = null;
             string sub = null;
             dialog.GetResult(ref main, ref sub);
-            a.ca name;
+            ads_name name;
             double* point = stackalloc double[3];
             fixed (char* prompt = "Wskaż element obwodu: ")
             {
@@ -1620,7 +1620,7 @@ internal partial class Module1
     internal unsafe static List<KeyValuePair<string, Dictionary<string, string>>> blockInserts()
     {
         var inserts = new List<KeyValuePair<string, Dictionary<string, string>>>();
-        a.ca name;
+        ads_name name;
         for (int found = sds_entnext(null, (int*)&name); found == RTNORM; found = sds_entnext((int*)&name, (int*)&name))
         {
             sds_resbuf* chain = sds_entget((int*)&name);
@@ -1636,10 +1636,10 @@ internal partial class Module1
     /// <summary>
     /// The attributes after an INSERT up to its SEQEND, each tag (2) with its value (1).
     /// </summary>
-    internal unsafe static Dictionary<string, string> blockAttributes(a.ca* insert)
+    internal unsafe static Dictionary<string, string> blockAttributes(ads_name* insert)
     {
         var attributes = new Dictionary<string, string>();
-        a.ca name = *insert;
+        ads_name name = *insert;
         bool seqend = false;
         CString_ads_u_val tag;
         CString_ads_u_val value;
@@ -1660,9 +1660,9 @@ internal partial class Module1
     /// <summary>
     /// Sets the value (1) of the INSERT's attribute with that tag.
     /// </summary>
-    internal unsafe static void setAttribute(a.ca* insert, string tag, string text)
+    internal unsafe static void setAttribute(ads_name* insert, string tag, string text)
     {
-        a.ca name = *insert;
+        ads_name name = *insert;
         for (bool more = true; more && sds_entnext((int*)&name, (int*)&name) == RTNORM; )
         {
             sds_resbuf* chain = sds_entget((int*)&name);

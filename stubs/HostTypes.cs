@@ -18,11 +18,11 @@ public static class OdRx
 }
 
 /// <summary>The host's command stack handed back by odedRegCmds.</summary>
-public struct bm { }
+public struct OdEdCommandStackPtr { }
 
 /// <summary>A host object: counter at offset 4, data pointer at offset 8.</summary>
 [StructLayout(LayoutKind.Sequential, Size = 12)]
-public struct bn { }
+public struct OdEdCommandStack { }
 
 /// <summary>A result buffer as a 32-bit host lays it out: next link, group code, value union.</summary>
 [StructLayout(LayoutKind.Explicit, Size = 32)]
@@ -37,10 +37,6 @@ public unsafe struct sds_resbuf
     [FieldOffset(8)] public int rlong;
 }
 
-public struct bv { }
-public struct bw { }
-public struct bx { }
-public struct al { }
 public struct localeinfo_struct { }
 public struct _s__ThrowInfo { }
 public struct _EXCEPTION_POINTERS { }
@@ -49,15 +45,16 @@ namespace std
 {
     public struct ios_base { }
     public struct locale { }
+    public struct wios { }
+    public struct wostream { }
+    public struct wstringbuf { }
+    public struct wstreambuf { }
 }
 
-namespace a
+/// <summary>An entity or selection set name: two ints.</summary>
+[StructLayout(LayoutKind.Sequential)]
+public struct ads_name
 {
-    /// <summary>An ads_name: two ints.</summary>
-    [StructLayout(LayoutKind.Sequential)]
-    public struct ca
-    {
-        public int id;
-        public int unused;
-    }
+    public int id;
+    public int unused;
 }

@@ -2,9 +2,9 @@
 // (the compiler's mstartup code). They do the real steps on the lists and flags Module1 keeps.
 using System;
 using System.Runtime.InteropServices;
-using b;
+using CrtImplementationDetails;
 
-namespace b
+namespace CrtImplementationDetails
 {
     /// <summary>Holds the GC-handle slot through which the start-up steps report their message.</summary>
     [StructLayout(LayoutKind.Sequential)]
@@ -22,10 +22,10 @@ namespace b
 }
 
 [StructLayout(LayoutKind.Sequential)]
-public struct f { public int handle; }
+public struct GCRootString { public int handle; }
 
 [StructLayout(LayoutKind.Sequential)]
-public struct j { public int handle; }
+public struct GCRootObject { public int handle; }
 
 internal enum __enative_startup_state { uninitialized, initializing, initialized }
 

@@ -81,7 +81,7 @@ public unsafe class ModuleTests
     public void AttributeValuesAreFoundInAnEntityOrReportedMissing()
     {
         Cad.Open(Attributes);
-        a.ca insert, attrib, seqend;
+        ads_name insert, attrib, seqend;
         Module1.sds_entnext(null, (int*)&insert);
         Module1.sds_entnext((int*)&insert, (int*)&attrib);
         Module1.sds_entnext((int*)&attrib, (int*)&seqend);
