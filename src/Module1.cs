@@ -64,22 +64,22 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     public static extern void Sleep(uint p0);
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void wj(string p0, Exception p1);
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void wj(string p0);
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void wk();
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void wl(Exception p0, Exception p1);
@@ -90,57 +90,57 @@ internal partial class Module1
         AppDomain.CurrentDomain.ProcessExit += p0;
     }
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void _cexit();
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void terminate();
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern void* _encode_pointer(void* p0);
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern void* _decode_pointer(void* p0);
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern void* _encoded_null();
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern void wo(void* p0);
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern void delete(void* p0);
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern void free(void* p0);
 
-    [DllImport("s8criteria.tlb", EntryPoint = "wcstombs", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr80.dll", EntryPoint = "wcstombs", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern uint wcstombs(sbyte* p0, char* p1, uint p2);
 
-    [DllImport("s8criteria.tlb", EntryPoint = "malloc", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr80.dll", EntryPoint = "malloc", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern void* malloc(uint p0);
@@ -150,78 +150,78 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern int sds_sendmessage(char* p0);
 
-    [DllImport("s8criteria.tlb", EntryPoint = "new[]", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr80.dll", EntryPoint = "new[]", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern void* newArray(uint p0);
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern void __CxxUnregisterExceptionObject(void* p0, int p1);
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int __CxxQueryExceptionSize();
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern int __CxxDetectRethrow(void* p0);
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern int __CxxRegisterExceptionObject(void* p0, void* p1);
 
-    [DllImport("s8criteria.tlb", EntryPoint = "__CxxExceptionFilter", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr80.dll", EntryPoint = "__CxxExceptionFilter", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("rx.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     public unsafe static extern bool wq(OdRxObject* p0, OdRxObject* p1);
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("rx.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern OdRx.Ordering wr(OdRxObject* p0, OdRxObject* p1);
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("rx.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern void ws(OdRxObject* p0, OdRxObject* p1);
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("rx.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern OdRxObjectPtr* wt(OdRxObject* p0, OdRxObjectPtr* p1);
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("rx.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern int wu(OdRxObject* p0);
 
-    [DllImport("s8criteria.tlb", EntryPoint = "_purecall", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr80.dll", EntryPoint = "_purecall", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int _purecall();
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("rx.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern OdRxClass* wv(OdRxModule* p0);
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("rx.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern OdRxObject* ww(OdRxObject* p0, OdRxClass* p1);
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("rx.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern OdRxObject* wx(OdRxModule* p0, OdRxClass* p1);
@@ -231,17 +231,17 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern uint GetModuleFileNameW(HINSTANCE__* p0, char* p1, uint p2);
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern void* @new(uint p0);
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("rx.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern void wy(OdRxObject* p0);
 
-    [DllImport("s8criteria.tlb", EntryPoint = "din", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("rx.dll", EntryPoint = "din", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern void wz(OdString* p0);
@@ -251,12 +251,12 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern char* sds_getappname();
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("rx.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern void xa(OdString* p0);
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("rx.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern OdString* xb(OdString* p0, char* p1);
@@ -266,28 +266,28 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern OdEdCommandStackPtr* odedRegCmds(OdEdCommandStackPtr* p0);
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern int xc(ios_base* p0, int p1);
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern int xc(ios_base* p0);
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern int xd(ios_base* p0);
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     public static extern bool xe();
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
@@ -308,7 +308,7 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern int sds_entnext(int* p0, int* p1);
 
-    [DllImport("s8criteria.tlb", EntryPoint = "wcsicmp", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr80.dll", EntryPoint = "wcsicmp", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern int wcsicmp(char* p0, char* p1);
@@ -323,7 +323,7 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern sds_resbuf* sds_entget(int* p0);
 
-    [DllImport("s8criteria.tlb", EntryPoint = "wcsstr", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr80.dll", EntryPoint = "wcsstr", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern char* aak(char* p0, char* p1);
@@ -333,7 +333,7 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern int sds_entmod(sds_resbuf* p0);
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("msvcr80.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
@@ -460,7 +460,7 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern int sds_ssget(char* p0, void* p1, void* p2, sds_resbuf* p3, int* p4);
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern void xz(locale* p0);
@@ -475,7 +475,7 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern void yb(wstringbuf* p0);
 
-    [DllImport("s8criteria.tlb", EntryPoint = "_wcsicmp", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr80.dll", EntryPoint = "_wcsicmp", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern int _wcsicmp(char* p0, char* p1);
@@ -520,37 +520,37 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern int sds_entdel(int* p0);
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int rand();
 
-    [DllImport("s8criteria.tlb", EntryPoint = "wcscat_s", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr80.dll", EntryPoint = "wcscat_s", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern int wcscat_s(char* p0, uint p1, char* p2);
 
-    [DllImport("s8criteria.tlb", EntryPoint = "wcscpy_s", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr80.dll", EntryPoint = "wcscpy_s", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern int wcscpy_s(char* p0, uint p1, char* p2);
 
-    [DllImport("s8criteria.tlb", EntryPoint = "_difftime64", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr80.dll", EntryPoint = "_difftime64", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern double _difftime64(long p0, long p1);
 
-    [DllImport("s8criteria.tlb", EntryPoint = "_time64", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr80.dll", EntryPoint = "_time64", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern long _time64(long* p0);
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern wostream* xh(wostream* p0, int p1);
 
-    [DllImport("s8criteria.tlb", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("msvcp70.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern wostream* xh(wostream* p0, double p1);
