@@ -326,7 +326,7 @@ internal partial class Module1
     [DllImport("msvcr80.dll", EntryPoint = "wcsstr", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern char* aak(char* p0, char* p1);
+    public unsafe static extern char* crtWcsstr(char* p0, char* p1);
 
     [DllImport("sds.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -816,9 +816,8 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static int _initatexit_m()
     {
-        bool expected = true;
         int result = 0;
-        if (EnsureExitLock() == expected)
+        if (EnsureExitLock())
         {
             // 128 bytes give 32 four-byte function-pointer slots, which matches the list size of
             // 32 set below. Begin and end start equal, meaning the list is empty, and the pointer
@@ -835,8 +834,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static int _initatexit_app_domain()
     {
-        bool expected = true;
-        if (EnsureExitLock() == expected)
+        if (EnsureExitLock())
         {
             // Same layout as _initatexit_m: 128 bytes hold 32 pointer slots, and the list starts
             // empty. Unlike _initatexit_m, this always returns 1, even when EnsureExitLock reports
@@ -858,8 +856,7 @@ internal partial class Module1
         if (handleValue != 0)
         {
             nint value = new IntPtr(handleValue);
-            ValueType wrappedHandle = GCHandle.FromIntPtr(value);
-            return wrappedHandle;
+            return GCHandle.FromIntPtr(value);
         }
         return null;
     }
@@ -873,12 +870,8 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static delegate*<void*> ResolveMethod(delegate*<void*> methodToken)
     {
-        IntPtr functionPointer;
-        RuntimeMethodHandle runtimeMethodHandle;
-        ModuleHandle moduleHandle = ThisModuleHandle();
-        runtimeMethodHandle = moduleHandle.ResolveMethodHandle((int)methodToken);
-        functionPointer = runtimeMethodHandle.GetFunctionPointer();
-        return (delegate*<void*>)functionPointer.ToPointer();
+        RuntimeMethodHandle runtimeMethodHandle = ThisModuleHandle().ResolveMethodHandle((int)methodToken);
+        return (delegate*<void*>)runtimeMethodHandle.GetFunctionPointer().ToPointer();
     }
 
     internal unsafe static void unloadApp(MyDrxModule* module)
@@ -924,7 +917,7 @@ internal partial class Module1
 
     internal unsafe static void decrementCount(OdEdCommandStack* instance)
     {
-        *(int*)((nint)instance + 4) = *(int*)((nint)instance + 4) + -1;
+        *(int*)((nint)instance + 4) = *(int*)((nint)instance + 4) - 1;
     }
 
     internal unsafe static int getCount(OdEdCommandStack* instance)
@@ -1100,7 +1093,7 @@ internal partial class Module1
 
     internal unsafe static char* wcsstr(char* _Str, char* _SubStr)
     {
-        return aak(_Str, _SubStr);
+        return crtWcsstr(_Str, _SubStr);
     }
 
     internal unsafe static char* getString(CString_ads_u_val* value)
@@ -1254,7 +1247,6 @@ internal partial class Module1
     }
 
     internal const int RTNORM = 5100;
-    internal const int RTNONE = 5000;
     internal const short RTREAL = 5001;
     internal const short RTPOINT = 5002;
     internal const short RTSTR = 5005;

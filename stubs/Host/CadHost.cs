@@ -6,8 +6,6 @@ using System.Text;
 
 internal unsafe class CadHost
 {
-    public const int RTNORM = 5100;
-
     [DllImport("libsdshost.so")] public static extern int sdshost_open(string path);
     [DllImport("libsdshost.so")] public static extern int sdshost_open_text(string text);
     [DllImport("libsdshost.so")] public static extern int sdshost_save(string path);

@@ -7,7 +7,7 @@ static class Program
     [STAThread]
     static int Main(string[] args)
     {
-        if (args.Length != 1 || CadHost.sdshost_open(args[0]) != CadHost.RTNORM)
+        if (args.Length != 1 || CadHost.sdshost_open(args[0]) != Module1.RTNORM)
         {
             Console.Error.WriteLine("usage: ObroTiaCAD.Host.exe drawing.dxf");
             return 1;
@@ -27,7 +27,7 @@ static class Program
             line = line.Trim();
             if (line.Equals("SAVE", StringComparison.OrdinalIgnoreCase))
             {
-                Console.WriteLine(CadHost.sdshost_save(args[0]) == CadHost.RTNORM ? "Saved " + args[0] : "Cannot write " + args[0]);
+                Console.WriteLine(CadHost.sdshost_save(args[0]) == Module1.RTNORM ? "Saved " + args[0] : "Cannot write " + args[0]);
             }
             else if (line.Length > 0 && !host.Run(line))
             {
