@@ -30,11 +30,11 @@ internal unsafe class CadHost
     /// <summary>The names of the registered commands, in the order they were registered.</summary>
     public string[] Commands()
     {
-        int* stack = (int*)Module1.commandStack();
-        var names = new string[stack[1]];
+        OdEdCommandStack* stack = Module1.commandStack();
+        var names = new string[Module1.getCount(stack)];
         for (int i = 0; i < names.Length; i++)
         {
-            names[i] = new string((char*)(uint)*(int*)((nint)(uint)stack[2] + i * 16));
+            names[i] = new string((char*)(uint)*(int*)((nint)Module1.getData(stack) + i * 16));
         }
         return names;
     }
@@ -47,8 +47,7 @@ internal unsafe class CadHost
         {
             return false;
         }
-        int* stack = (int*)Module1.commandStack();
-        var function = (delegate*<OdEdCommandContext*, void>)*(nint*)((nint)(uint)stack[2] + index * 16 + 8);
+        var function = (delegate*<OdEdCommandContext*, void>)*(nint*)((nint)Module1.getData(Module1.commandStack()) + index * 16 + 8);
         function(null);
         return true;
     }
